@@ -1,0 +1,26 @@
+namespace Common
+{
+	/// <summary>
+	/// Identifies the table behind a view column by catalog, schema and name.
+	/// </summary>
+	public interface IVIewColumn
+	{
+		string TableCatalog
+		{
+			get;
+			set;
+		}
+
+		string TableSchema
+		{
+			get;
+			set;
+		}
+
+		string TableName
+		{
+			get;
+			set;
+		}
+	}
+}
