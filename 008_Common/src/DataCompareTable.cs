@@ -17,7 +17,7 @@ namespace Common
 
         protected bool _containsIdentityColumns = false;
         protected bool _containsComputedColumns = false;
-        protected SearchCondition _searchCondition = null;
+        protected SearchCondition _searchCondition;
 
         public List<DataCompareColumn> Columns;
 

@@ -85,36 +85,36 @@ namespace Common
         /// Picks the writer for the source and target pair. A mode with no case here returns
         /// string.Empty.
         /// </summary>
-        public string SQLScript(Common.Utility.ScriptMode mode)
+        public string SQLScript(ScriptMode mode)
         {
             string sqlScript = string.Empty;
             switch (mode)
             {
-                case Utility.ScriptMode.MSSQL2MSSQL:
+                case ScriptMode.MSSQL2MSSQL:
                     sqlScript = this.SQLScriptMSSQL2MSSQL();
                     break;
-                case Utility.ScriptMode.MSSQL2MYSQL:
+                case ScriptMode.MSSQL2MYSQL:
                     sqlScript = this.SQLScriptMSSQL2MYSQL();
                     break;
-                case Utility.ScriptMode.MYSQL2MSSQL:
+                case ScriptMode.MYSQL2MSSQL:
                     sqlScript = this.SQLScriptMYSQL2MSSQL();
                     break;
-                case Utility.ScriptMode.MYSQL2MYSQL:
+                case ScriptMode.MYSQL2MYSQL:
                     sqlScript = this.SQLScriptMYSQL2MYSQL();
                     break;
-                case Utility.ScriptMode.MSSQL2ORACLE:
+                case ScriptMode.MSSQL2ORACLE:
                     sqlScript = this.SQLScriptMSSQL2ORACLE();
                     break;
-                case Utility.ScriptMode.MYSQL2ORACLE:
+                case ScriptMode.MYSQL2ORACLE:
                     sqlScript = this.SQLScriptMYSQL2ORACLE();
                     break;
-                case Utility.ScriptMode.ORACLE2MSSQL:
+                case ScriptMode.ORACLE2MSSQL:
                     sqlScript = this.SQLScriptORACLE2MSSQL();
                     break;
-                case Utility.ScriptMode.ORACLE2MYSQL:
+                case ScriptMode.ORACLE2MYSQL:
                     sqlScript = this.SQLScriptORACLE2MYSQL();
                     break;
-                case Utility.ScriptMode.ORACLE2ORACLE:
+                case ScriptMode.ORACLE2ORACLE:
                     sqlScript = this.SQLScriptORACLE2ORACLE();
                     break;
             }

@@ -224,7 +224,7 @@ namespace MideNor
                     break;
                 case DBServerType.Oracle:
                     break;
-                case DBServerType.mySql: 
+                case DBServerType.MySql: 
                     break;
             }
         }
@@ -331,7 +331,7 @@ namespace MideNor
     {
         protected DataSet _ds;
         protected string _sql;
-        protected DBObjectType _tableName = DBObjectType.SCHEMAS;
+        protected DBObjectType _tableName = DBObjectType.SCHEMES;
         protected DBConnectionInfo _connectionInfo;
         protected int _PKLength = 1;
 

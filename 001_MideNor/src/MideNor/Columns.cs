@@ -18,7 +18,7 @@ namespace MideNor
 		protected abstract IDbDataAdapter GetDataAdapter();
 		protected abstract void Execute(IDbDataAdapter da);
 
-		protected Common.DBObjectType _tableName = Common.DBObjectType.basic_columns;
+		protected Common.DBObjectType _tableName = Common.DBObjectType.COLUMNS;
 		protected int _PKLength = 3;
 
 		public Columns(DBConnectionInfo connectionInfo)

@@ -17,7 +17,7 @@ namespace MideNor
 		protected abstract IDbDataAdapter GetDataAdapter();
 		protected abstract void Execute(IDbDataAdapter da);
 
-		protected Common.DBObjectType _tableName = Common.DBObjectType.ext_constraint_columns;
+		protected Common.DBObjectType _tableName = Common.DBObjectType.CONSTRAINT_COLUMNS;
 		protected int _PKLength = 5;
 
 		public ConstraintColumns(DBConnectionInfo connectionInfo)

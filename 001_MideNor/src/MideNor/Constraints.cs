@@ -17,7 +17,7 @@ namespace MideNor
 		protected abstract IDbDataAdapter GetDataAdapter();
 		protected abstract void Execute(IDbDataAdapter da);
 
-		protected Common.DBObjectType _tableName = Common.DBObjectType.ext_constraints;
+		protected Common.DBObjectType _tableName = Common.DBObjectType.CONSTRAINTS;
 		protected int _PKLength = 3;
 
 		public Constraints(DBConnectionInfo connectionInfo)

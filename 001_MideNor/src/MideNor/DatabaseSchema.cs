@@ -114,14 +114,14 @@ namespace MideNor
 
       switch (dbConnectionInfo.serverType)
       {
-        case DBServerType.SqlServer:
-          _mode = ScriptMode.SqlServer;
+        case DBServerType.SQLServer:
+          _mode = ScriptMode.MSSQL2MSSQL;
           break;
         case DBServerType.MySql:
-          _mode = ScriptMode.SqlServer_to_Empty;
+          _mode = ScriptMode.UNDEFINED;
           break;
-        case DBServerType.PostgreSql:
-          _mode = ScriptMode.PostgreSql;
+        case DBServerType.Oracle:
+          _mode = ScriptMode.ORACLE2ORACLE;
           break;
       }            
     }
@@ -250,25 +250,25 @@ namespace MideNor
         // DataTable's primary key is exactly those two columns in that order.
         DataColumn[] columns1 = new DataColumn[2];
         columns1[0] =
-            _ds.Tables[DBObjectType.Column.ToString()].Columns["TABLE_SCHEMA"];
+            _ds.Tables[DBObjectType.COLUMNS.ToString()].Columns["TABLE_SCHEMA"];
         columns1[1] =
-            _ds.Tables[DBObjectType.Column.ToString()].Columns["TABLE_NAME"];
+            _ds.Tables[DBObjectType.COLUMNS.ToString()].Columns["TABLE_NAME"];
         DataRelation FKTablesXColumns =
             new DataRelation("FKTablesXColumns",
-            _ds.Tables[DBObjectType.Table.ToString()].PrimaryKey,
+            _ds.Tables[DBObjectType.TABLES.ToString()].PrimaryKey,
             columns1);
 
         _ds.Relations.Add(FKTablesXColumns);
 
         DataColumn[] columns2 = new DataColumn[2];
         columns2[0] =
-            _ds.Tables[DBObjectType.Constraint.ToString()].Columns[
+            _ds.Tables[DBObjectType.CONSTRAINTS.ToString()].Columns[
                 "TABLE_SCHEMA"];
         columns2[1] =
-            _ds.Tables[DBObjectType.Constraint.ToString()].Columns["TABLE_NAME"];
+            _ds.Tables[DBObjectType.CONSTRAINTS.ToString()].Columns["TABLE_NAME"];
         DataRelation FKTablesXConstraints =
             new DataRelation("FKTablesXConstraints",
-            _ds.Tables[DBObjectType.Table.ToString()].PrimaryKey,
+            _ds.Tables[DBObjectType.TABLES.ToString()].PrimaryKey,
             columns2);
 
         _ds.Relations.Add(FKTablesXConstraints);
@@ -277,20 +277,20 @@ namespace MideNor
         // because the same constraint name can occur on different tables.
         DataColumn[] columns3 = new DataColumn[3];
         columns3[0] =
-            _ds.Tables[DBObjectType.ConstraintColumn.ToString()].Columns[
+            _ds.Tables[DBObjectType.CONSTRAINT_COLUMNS.ToString()].Columns[
                 "CONSTRAINT_SCHEMA"];
         columns3[1] =
-            _ds.Tables[DBObjectType.ConstraintColumn.ToString()].Columns[
+            _ds.Tables[DBObjectType.CONSTRAINT_COLUMNS.ToString()].Columns[
                 "CONSTRAINT_NAME"];
         columns3[2] =
-            _ds.Tables[DBObjectType.ConstraintColumn.ToString()].Columns[
+            _ds.Tables[DBObjectType.CONSTRAINT_COLUMNS.ToString()].Columns[
                 "TABLE_NAME"];
 
         // Any exception while adding this relation is dropped, and reading carries on without it.
         try {
           DataRelation FKConstraintsXConstraintColumns =
               new DataRelation("FKConstraintsXConstraintColumns",
-              _ds.Tables[DBObjectType.Constraint.ToString()].PrimaryKey,
+              _ds.Tables[DBObjectType.CONSTRAINTS.ToString()].PrimaryKey,
               columns3);
 
           _ds.Relations.Add(FKConstraintsXConstraintColumns);
@@ -303,15 +303,15 @@ namespace MideNor
       if (_compareIndexes) {
         DataColumn[] columns4 = new DataColumn[2];
         columns4[0] =
-            _ds.Tables[DBObjectType.Index.ToString()].Columns["TABLE_SCHEMA"];
+            _ds.Tables[DBObjectType.INDEXES.ToString()].Columns["TABLE_SCHEMA"];
         columns4[1] =
-            _ds.Tables[DBObjectType.Index.ToString()].Columns["TABLE_NAME"];
+            _ds.Tables[DBObjectType.INDEXES.ToString()].Columns["TABLE_NAME"];
         DataRelation FKTablesXIndexes = null;
         // Failure to add the index relations is swallowed, as it is for the constraint relation.
         try {
           FKTablesXIndexes =
               new DataRelation("FKTablesXIndexes",
-              _ds.Tables[DBObjectType.Table.ToString()].PrimaryKey,
+              _ds.Tables[DBObjectType.TABLES.ToString()].PrimaryKey,
               columns4);
 
           _ds.Relations.Add(FKTablesXIndexes);
@@ -323,17 +323,17 @@ namespace MideNor
         // table's primary key.
         DataColumn[] columns5 = new DataColumn[3];
         columns5[0] =
-            _ds.Tables[DBObjectType.IndexColumn.ToString()].Columns["TABLE_SCHEMA"];
+            _ds.Tables[DBObjectType.INDEX_COLUMNS.ToString()].Columns["TABLE_SCHEMA"];
         columns5[1] =
-            _ds.Tables[DBObjectType.IndexColumn.ToString()].Columns[
+            _ds.Tables[DBObjectType.INDEX_COLUMNS.ToString()].Columns[
                 "TABLE_NAME"];
         columns5[2] =
-            _ds.Tables[DBObjectType.IndexColumn.ToString()].Columns["INDEX_NAME"];
+            _ds.Tables[DBObjectType.INDEX_COLUMNS.ToString()].Columns["INDEX_NAME"];
 
         try {
           DataRelation FKIndexesXIndexColumns =
               new DataRelation("FKIndexesXIndexColumns",
-              _ds.Tables[DBObjectType.Index.ToString()].PrimaryKey,
+              _ds.Tables[DBObjectType.INDEXES.ToString()].PrimaryKey,
               columns5);
 
           _ds.Relations.Add(FKIndexesXIndexColumns);
@@ -346,16 +346,16 @@ namespace MideNor
       {
         // The Parameter table can be absent for some providers. Only then is the relation skipped,
         // and routine objects get no parameters.
-        if (_ds.Tables[DBObjectType.Parameter.ToString()] != null)
+        if (_ds.Tables[DBObjectType.PARAMETERS.ToString()] != null)
         {
             DataColumn[] columns3 = new DataColumn[2];
             columns3[0] =
-                _ds.Tables[DBObjectType.Parameter.ToString()].Columns["SPECIFIC_SCHEMA"];
+                _ds.Tables[DBObjectType.PARAMETERS.ToString()].Columns["SPECIFIC_SCHEMA"];
             columns3[1] =
-                _ds.Tables[DBObjectType.Parameter.ToString()].Columns["SPECIFIC_NAME"];
+                _ds.Tables[DBObjectType.PARAMETERS.ToString()].Columns["SPECIFIC_NAME"];
             DataRelation FKRoutinesXParameters =
                 new DataRelation("FKRoutinesXParameters",
-                _ds.Tables[DBObjectType.Routine.ToString()].PrimaryKey,
+                _ds.Tables[DBObjectType.ROUTINES.ToString()].PrimaryKey,
                 columns3);
 
             _ds.Relations.Add(FKRoutinesXParameters);
@@ -422,7 +422,7 @@ namespace MideNor
 
           // A locked table gets no columns, constraints or indexes, so no script can touch its
           // parts.
-          if (tbl.Compared != ComparedEnum.Locked) 
+          if (tbl.Compared != ComparedEnum.DoNotCompare) 
           {
             foreach (DataRow drColumn in rColumns) 
             {
@@ -430,7 +430,7 @@ namespace MideNor
                   this.ConvertToComparedEnum(drColumn["COMPARED"].ToString());
               // A table already marked DropInTarget is created whole from its definition, so its
               // columns are not collected.
-              if (tbl.Compared != ComparedEnum.DropInTarget) 
+              if (tbl.Compared != ComparedEnum.Deleted) 
               {
                 Column col =
                     new Column(drColumn["COLUMN_NAME"].ToString(), compared);
@@ -438,24 +438,24 @@ namespace MideNor
                 // A column that is missing from the other side or has changed makes the table
                 // ColumnsNotEquals. A table that is DropInSource keeps that mark, because a
                 // whole-table drop or create already covers the column.
-                if (compared == ComparedEnum.DropInSource
-                    || compared == ComparedEnum.ColumnsNotEquals) 
+                if (compared == ComparedEnum.New
+                    || compared == ComparedEnum.Modified) 
                 {
                     tbl.Compared =
-                        tbl.Compared == ComparedEnum.DropInSource
+                        tbl.Compared == ComparedEnum.New
                             ? tbl.Compared
-                            : ComparedEnum.ColumnsNotEquals;
+                            : ComparedEnum.Modified;
                 }
                 else 
                 {
                   // A column present only here on the target side also makes the table
                   // ColumnsNotEquals, unless the whole table is DropInTarget.
-                  if (compared == ComparedEnum.DropInTarget) 
+                  if (compared == ComparedEnum.Deleted) 
                   {
                       tbl.Compared =
-                          tbl.Compared == ComparedEnum.DropInTarget
-                              ? ComparedEnum.DropInTarget
-                              : ComparedEnum.ColumnsNotEquals;
+                          tbl.Compared == ComparedEnum.Deleted
+                              ? ComparedEnum.Deleted
+                              : ComparedEnum.Modified;
                   }
                 }
 
@@ -574,7 +574,7 @@ namespace MideNor
                       + tbl.Name + "'", "",
                   DataViewRowState.CurrentRows);
 
-          if (tbl.Compared != ComparedEnum.Locked) 
+          if (tbl.Compared != ComparedEnum.DoNotCompare) 
           {
             foreach (DataRowView drConstraint in dvConstraints) 
             {
@@ -585,44 +585,44 @@ namespace MideNor
                   this.ConvertToComparedEnum(
                       drConstraint["COMPARED"].ToString());
 
-              Constraint cnst =
-                  new Constraint(drConstraint["CONSTRAINT_NAME"].ToString(),
+              Common.Constraint cnst =
+                  new Common.Constraint(drConstraint["CONSTRAINT_NAME"].ToString(),
                       this.ConvertToComparedEnum(
                           drConstraint["COMPARED"].ToString()));
 
               // A changed or source-only constraint raises the table to ColumnsNotEquals unless
               // the table is DropInTarget. The constraint itself becomes ColumnsNotEquals unless
               // it is DropInSource.
-              if (CompareConstraint == ComparedEnum.DropInSource
-                  || CompareConstraint == ComparedEnum.ColumnsNotEquals) 
+              if (CompareConstraint == ComparedEnum.New
+                  || CompareConstraint == ComparedEnum.Modified) 
               {
-                if (tbl.Compared != ComparedEnum.DropInTarget) 
+                if (tbl.Compared != ComparedEnum.Deleted) 
                 {
                     tbl.Compared =
-                        tbl.Compared == ComparedEnum.DropInSource
+                        tbl.Compared == ComparedEnum.New
                             ? tbl.Compared
-                            : ComparedEnum.ColumnsNotEquals;
+                            : ComparedEnum.Modified;
                 }
 
-                cnst.Compared = cnst.Compared == ComparedEnum.DropInSource
+                cnst.Compared = cnst.Compared == ComparedEnum.New
                     ? cnst.Compared
-                    : ComparedEnum.ColumnsNotEquals;
+                    : ComparedEnum.Modified;
               }
               else 
               {
                 // A constraint that exists only on the other side marks the table changed but is
                 // not added to this table's list.
-                if (CompareConstraint == ComparedEnum.DropInTarget) 
+                if (CompareConstraint == ComparedEnum.Deleted) 
                 {
                     tbl.Compared =
-                        tbl.Compared == ComparedEnum.DropInTarget
-                            ? ComparedEnum.DropInTarget
-                            : ComparedEnum.ColumnsNotEquals;
+                        tbl.Compared == ComparedEnum.Deleted
+                            ? ComparedEnum.Deleted
+                            : ComparedEnum.Modified;
                     continue;
                 }
                 else {
                   // Locked constraints are left out of the list entirely.
-                  if (CompareConstraint == ComparedEnum.Locked) {
+                  if (CompareConstraint == ComparedEnum.DoNotCompare) {
                     continue;
                   }
                 }
@@ -643,41 +643,41 @@ namespace MideNor
                     new ConstraintColumn(
                         drConstraintColumn["COLUMN_NAME"].ToString(), compared);
 
-                if (compared == ComparedEnum.DropInSource
-                    || compared == ComparedEnum.ColumnsNotEquals) 
+                if (compared == ComparedEnum.New
+                    || compared == ComparedEnum.Modified) 
                 {
-                  if (tbl.Compared != ComparedEnum.DropInTarget) 
+                  if (tbl.Compared != ComparedEnum.Deleted) 
                   {
                       tbl.Compared =
-                          tbl.Compared == ComparedEnum.DropInSource
+                          tbl.Compared == ComparedEnum.New
                               ? tbl.Compared
-                              : ComparedEnum.ColumnsNotEquals;
+                              : ComparedEnum.Modified;
                   }
-                  if (cnst.Compared != ComparedEnum.DropInTarget) 
+                  if (cnst.Compared != ComparedEnum.Deleted) 
                   {
                       cnst.Compared =
-                          cnst.Compared == ComparedEnum.DropInSource
+                          cnst.Compared == ComparedEnum.New
                               ? cnst.Compared
-                              : ComparedEnum.ColumnsNotEquals;
+                              : ComparedEnum.Modified;
                   }
                 }
                 else {
                   // A constraint column that exists only on the other side is not added. It still
                   // forces the constraint to ColumnsNotEquals, unless the whole constraint is
                   // DropInTarget.
-                  if (compared == ComparedEnum.DropInTarget) 
+                  if (compared == ComparedEnum.Deleted) 
                   {
-                    if (tbl.Compared != ComparedEnum.DropInTarget) 
+                    if (tbl.Compared != ComparedEnum.Deleted) 
                     {
-                      tbl.Compared = ComparedEnum.ColumnsNotEquals;
+                      tbl.Compared = ComparedEnum.Modified;
                     }
-                    if (cnst.Compared == ComparedEnum.DropInTarget) 
+                    if (cnst.Compared == ComparedEnum.Deleted) 
                     {
                       continue;
                     }
                     else 
                     {
-                      cnst.Compared = ComparedEnum.ColumnsNotEquals;
+                      cnst.Compared = ComparedEnum.Modified;
                       continue;
                     }
                   }
@@ -704,8 +704,8 @@ namespace MideNor
                 {
                   // The referenced name is written as [schema].[table] when the script targets SQL
                   // Server. For every other target it is the bare table name.
-                  if (_mode == ScriptMode.SqlServer
-                      || _mode == ScriptMode.PostgreSqlToSqlServer) 
+                  if (_mode == ScriptMode.MSSQL2MSSQL
+                      || _mode == ScriptMode.ORACLE2MSSQL) 
                   {
                     cnst.ReferencedTableName =
                         "[" + drConstraintColumn["PK_SCHEMA"].ToString()
@@ -749,7 +749,7 @@ namespace MideNor
                     "TABLE_SCHEMA = '" + tbl.Schema + "' AND TABLE_NAME = '"
                         + tbl.Name + "'", "", DataViewRowState.CurrentRows);
 
-            if (tbl.Compared != ComparedEnum.Locked) 
+            if (tbl.Compared != ComparedEnum.DoNotCompare) 
             {
               foreach (DataRowView drIndex in dvIndexes) 
               {
@@ -775,28 +775,28 @@ namespace MideNor
                 // Index marks follow the same rules as constraint marks: changed or source-only
                 // raises the table and the index, other-side-only marks the table and is skipped,
                 // and locked is skipped.
-                if (CompareIndex == ComparedEnum.DropInSource
-                    || CompareIndex == ComparedEnum.ColumnsNotEquals) 
+                if (CompareIndex == ComparedEnum.New
+                    || CompareIndex == ComparedEnum.Modified) 
                 {
-                  if (tbl.Compared != ComparedEnum.DropInTarget)
+                  if (tbl.Compared != ComparedEnum.Deleted)
                     {
-                        tbl.Compared = tbl.Compared == ComparedEnum.DropInSource
+                        tbl.Compared = tbl.Compared == ComparedEnum.New
                             ? tbl.Compared
-                            : ComparedEnum.ColumnsNotEquals;
+                            : ComparedEnum.Modified;
                   }
 
-                  it.Compared = it.Compared == ComparedEnum.DropInSource
+                  it.Compared = it.Compared == ComparedEnum.New
                       ? it.Compared
-                      : ComparedEnum.ColumnsNotEquals;
+                      : ComparedEnum.Modified;
                 }
-                else if (CompareIndex == ComparedEnum.DropInTarget)
+                else if (CompareIndex == ComparedEnum.Deleted)
                 {
-                    tbl.Compared = tbl.Compared == ComparedEnum.DropInTarget
-                                       ? ComparedEnum.DropInTarget
-                                       : ComparedEnum.ColumnsNotEquals;
+                    tbl.Compared = tbl.Compared == ComparedEnum.Deleted
+                                       ? ComparedEnum.Deleted
+                                       : ComparedEnum.Modified;
                     continue;
                 }
-                else if (CompareIndex == ComparedEnum.Locked)
+                else if (CompareIndex == ComparedEnum.DoNotCompare)
                 {
                     continue;
                 }
@@ -818,31 +818,31 @@ namespace MideNor
                   // A differing index key raises the index to ColumnsNotEquals, unless the index
                   // is DropInTarget. A key found only on the other side is left out but still
                   // marks the index changed.
-                  if (compared == ComparedEnum.DropInSource
-                      || compared == ComparedEnum.ColumnsNotEquals) 
+                  if (compared == ComparedEnum.New
+                      || compared == ComparedEnum.Modified) 
                   {
-                    if (tbl.Compared != ComparedEnum.DropInTarget)
+                    if (tbl.Compared != ComparedEnum.Deleted)
                     {
                         tbl.Compared =
-                            tbl.Compared == ComparedEnum.DropInSource
+                            tbl.Compared == ComparedEnum.New
                                 ? tbl.Compared
-                                : ComparedEnum.ColumnsNotEquals;
+                                : ComparedEnum.Modified;
                     }
-                    if (it.Compared != ComparedEnum.DropInTarget)
+                    if (it.Compared != ComparedEnum.Deleted)
                     {
-                        it.Compared = it.Compared == ComparedEnum.DropInSource
+                        it.Compared = it.Compared == ComparedEnum.New
                                           ? it.Compared
-                                          : ComparedEnum.ColumnsNotEquals;
+                                          : ComparedEnum.Modified;
                     }
                   }
-                  else if (compared == ComparedEnum.DropInTarget)
+                  else if (compared == ComparedEnum.Deleted)
                   {
-                      if (tbl.Compared != ComparedEnum.DropInTarget)
-                          tbl.Compared = ComparedEnum.ColumnsNotEquals;
-                      if (it.Compared == ComparedEnum.DropInTarget)
+                      if (tbl.Compared != ComparedEnum.Deleted)
+                          tbl.Compared = ComparedEnum.Modified;
+                      if (it.Compared == ComparedEnum.Deleted)
                           continue;
 
-                    it.Compared = ComparedEnum.ColumnsNotEquals;
+                    it.Compared = ComparedEnum.Modified;
                     continue;
                   }
 
@@ -1086,7 +1086,7 @@ namespace MideNor
       {
         // Only rows whose TABLE_TYPE is 'BASE TABLE' become tables. Views are read through
         // DSViews.
-        return new DataView(_ds.Tables[DBObjectType.Table.ToString()])
+        return new DataView(_ds.Tables[DBObjectType.TABLES.ToString()])
         {
             RowFilter = "TABLE_TYPE = 'BASE TABLE'",
           AllowEdit = true
@@ -1098,7 +1098,7 @@ namespace MideNor
     {
       get
       {
-        return new DataView(_ds.Tables[DBObjectType.Schema.ToString()])
+        return new DataView(_ds.Tables[DBObjectType.SCHEMES.ToString()])
         {
           AllowEdit = true
         };
@@ -1141,7 +1141,7 @@ namespace MideNor
       {
           // Returns the DataTable's shared DefaultView, whereas the other DS* properties return a
           // new view on each call.
-          return _ds.Tables[DBObjectType.View.ToString()].DefaultView;
+          return _ds.Tables[DBObjectType.VIEWS.ToString()].DefaultView;
       }
     }
 
@@ -1149,7 +1149,7 @@ namespace MideNor
     {
       get
       {
-        return new DataView(_ds.Tables[DBObjectType.Column.ToString()])
+        return new DataView(_ds.Tables[DBObjectType.COLUMNS.ToString()])
         {
           AllowEdit = true
         };
@@ -1160,7 +1160,7 @@ namespace MideNor
     {
       get
       {
-        return new DataView(_ds.Tables[DBObjectType.Constraint.ToString()])
+        return new DataView(_ds.Tables[DBObjectType.CONSTRAINTS.ToString()])
         {
           AllowEdit = true
         };
@@ -1172,7 +1172,7 @@ namespace MideNor
       get
       {
         return new DataView(
-          _ds.Tables[DBObjectType.Parameter.ToString()])
+          _ds.Tables[DBObjectType.PARAMETERS.ToString()])
         {
           AllowEdit = true
         };
@@ -1185,7 +1185,7 @@ namespace MideNor
       {
         // Rows typed PACKAGE are treated as stored procedures.
         return new DataView(
-          _ds.Tables[DBObjectType.Routine.ToString()])
+          _ds.Tables[DBObjectType.ROUTINES.ToString()])
               {RowFilter = "ROUTINE_TYPE = 'PROCEDURE' OR ROUTINE_TYPE = 'PACKAGE'", AllowEdit = true};
       }
     }
@@ -1194,7 +1194,7 @@ namespace MideNor
     {
       get
       {
-          return new DataView(_ds.Tables[DBObjectType.Routine.ToString()])
+          return new DataView(_ds.Tables[DBObjectType.ROUTINES.ToString()])
               { RowFilter = "ROUTINE_TYPE = 'FUNCTION'", AllowEdit = true };
       }
     }
@@ -1203,7 +1203,7 @@ namespace MideNor
     {
       get
       {
-        return new DataView(_ds.Tables[DBObjectType.Index.ToString()])
+        return new DataView(_ds.Tables[DBObjectType.INDEXES.ToString()])
         {
           AllowEdit = true
         };
@@ -1214,7 +1214,7 @@ namespace MideNor
     {
       get
       {
-        return new DataView(_ds.Tables[DBObjectType.Trigger.ToString()])
+        return new DataView(_ds.Tables[DBObjectType.TRIGGERS.ToString()])
         {
           AllowEdit = true
         };
@@ -1339,18 +1339,18 @@ namespace MideNor
 
         // Only catalog tables covered by an enabled flag are compared. Schemas are compared only
         // between two SQL Servers.
-        if ((_compareTables && tblName == DBObjectType.Table.ToString())
-            || (_compareConstraints && tblName == DBObjectType.Constraint.ToString())
-            || (_compareConstraints && tblName == DBObjectType.ConstraintColumn.ToString())
-            || (_compareViews && tblName == DBObjectType.View.ToString())
-            || (_compareColumns && tblName == DBObjectType.Column.ToString())
-            || (_compareParameters && tblName == DBObjectType.Parameter.ToString())
-            || (_compareProcedures && tblName == DBObjectType.Routine.ToString())
-            || (_compareFunctions && tblName == DBObjectType.Function.ToString())
-            || (_compareTriggers && tblName == DBObjectType.Trigger.ToString())
-            || (_compareIndexes && tblName == DBObjectType.Index.ToString())
-            || (_compareIndexes && tblName == DBObjectType.IndexColumn.ToString())
-            || (_mode == ScriptMode.SqlServer && tblName == DBObjectType.Schema.ToString()))
+        if ((_compareTables && tblName == DBObjectType.TABLES.ToString())
+            || (_compareConstraints && tblName == DBObjectType.CONSTRAINTS.ToString())
+            || (_compareConstraints && tblName == DBObjectType.CONSTRAINT_COLUMNS.ToString())
+            || (_compareViews && tblName == DBObjectType.VIEWS.ToString())
+            || (_compareColumns && tblName == DBObjectType.COLUMNS.ToString())
+            || (_compareParameters && tblName == DBObjectType.PARAMETERS.ToString())
+            || (_compareProcedures && tblName == DBObjectType.ROUTINES.ToString())
+            || (_compareFunctions && tblName == DBObjectType.FUNCTIONS.ToString())
+            || (_compareTriggers && tblName == DBObjectType.TRIGGERS.ToString())
+            || (_compareIndexes && tblName == DBObjectType.INDEXES.ToString())
+            || (_compareIndexes && tblName == DBObjectType.INDEX_COLUMNS.ToString())
+            || (_mode == ScriptMode.MSSQL2MSSQL && tblName == DBObjectType.SCHEMES.ToString()))
         {
           // najdem primary key
           int iPKLength = _ds.Tables[i].PrimaryKey.Length;
@@ -1395,18 +1395,18 @@ namespace MideNor
               {
                 // If either side is locked, both are marked Locked and no field comparison is
                 // done.
-                if (drtSource["COMPARED"].ToString() == ((int)ComparedEnum.Locked).ToString("D")
+                if (drtSource["COMPARED"].ToString() == ((int)ComparedEnum.DoNotCompare).ToString("D")
                     || drTarget["COMPARED"].ToString()
-                    == ((int)ComparedEnum.Locked).ToString("D"))
+                    == ((int)ComparedEnum.DoNotCompare).ToString("D"))
                 {
                   drtSource["COMPARED"] = drTarget["COMPARED"] =
-                      ((int)ComparedEnum.Locked).ToString("D");
+                      ((int)ComparedEnum.DoNotCompare).ToString("D");
                 }
                 else 
                 {
                   // Column rows use the comparison that honours the ignore-collation, ignore-order
                   // and ignore-identity settings. All other rows compare every field.
-                  if (tblName == DBObjectType.Column.ToString())
+                  if (tblName == DBObjectType.COLUMNS.ToString())
                     CompareTableColumns(ref drtSource, ref drTarget);
                   else
                     CompareRows(ref drtSource, ref drTarget);
@@ -1414,26 +1414,26 @@ namespace MideNor
               }
 
               else if (drtSource["COMPARED"].ToString()
-                  == ((int)ComparedEnum.Locked).ToString("D"))
+                  == ((int)ComparedEnum.DoNotCompare).ToString("D"))
               {
-                drtSource["COMPARED"] = ((int)ComparedEnum.Locked).ToString("D");
+                drtSource["COMPARED"] = ((int)ComparedEnum.DoNotCompare).ToString("D");
               }
               else
               {
                 // A row with no match is marked DropInSource here, and a copy marked DropInTarget
                 // is added to the other schema's DataSet. That way both sides know about it.
-                drtSource["COMPARED"] = ((int)ComparedEnum.DropInSource).ToString("D");
+                drtSource["COMPARED"] = ((int)ComparedEnum.New).ToString("D");
                 dbCompareTo.UpdateDeletedRows(drtSource);
               }
             }
             else if (drtSource["COMPARED"].ToString()
-                  == ((int)ComparedEnum.Locked).ToString("D"))
+                  == ((int)ComparedEnum.DoNotCompare).ToString("D"))
             {
-              drtSource["COMPARED"] = ((int)ComparedEnum.Locked).ToString("D");
+              drtSource["COMPARED"] = ((int)ComparedEnum.DoNotCompare).ToString("D");
             }
             else
             {
-              drtSource["COMPARED"] = ((int)ComparedEnum.DropInSource).ToString("D");
+              drtSource["COMPARED"] = ((int)ComparedEnum.New).ToString("D");
               dbCompareTo.UpdateDeletedRows(drtSource);
             }
           }
@@ -1448,18 +1448,18 @@ namespace MideNor
       {
         string tblName = dbCompareTo.DataSet.Tables[i].TableName;
 
-        if ((_compareTables && tblName == DBObjectType.Table.ToString())
-            || (_compareConstraints && tblName == DBObjectType.Constraint.ToString())
-            || (_compareConstraints && tblName == DBObjectType.ConstraintColumn.ToString())
-            || (_compareViews && tblName == DBObjectType.View.ToString())
-            || (_compareColumns && tblName == DBObjectType.Column.ToString())
-            || (_compareParameters && tblName == DBObjectType.Parameter.ToString())
-            || (_compareProcedures && tblName == DBObjectType.Routine.ToString())
-            || (_compareFunctions && tblName == DBObjectType.Function.ToString())
-            || (_compareTriggers && tblName == DBObjectType.Trigger.ToString())
-            || (_compareIndexes && tblName == DBObjectType.Index.ToString())
-            || (_compareIndexes && tblName == DBObjectType.IndexColumn.ToString())
-            || (_mode == ScriptMode.SqlServer && tblName == DBObjectType.Schema.ToString()))
+        if ((_compareTables && tblName == DBObjectType.TABLES.ToString())
+            || (_compareConstraints && tblName == DBObjectType.CONSTRAINTS.ToString())
+            || (_compareConstraints && tblName == DBObjectType.CONSTRAINT_COLUMNS.ToString())
+            || (_compareViews && tblName == DBObjectType.VIEWS.ToString())
+            || (_compareColumns && tblName == DBObjectType.COLUMNS.ToString())
+            || (_compareParameters && tblName == DBObjectType.PARAMETERS.ToString())
+            || (_compareProcedures && tblName == DBObjectType.ROUTINES.ToString())
+            || (_compareFunctions && tblName == DBObjectType.FUNCTIONS.ToString())
+            || (_compareTriggers && tblName == DBObjectType.TRIGGERS.ToString())
+            || (_compareIndexes && tblName == DBObjectType.INDEXES.ToString())
+            || (_compareIndexes && tblName == DBObjectType.INDEX_COLUMNS.ToString())
+            || (_mode == ScriptMode.MSSQL2MSSQL && tblName == DBObjectType.SCHEMES.ToString()))
         {
           for (int j = 0; j < dbCompareTo.DataSet.Tables[i].Rows.Count; j++) 
           {
@@ -1471,17 +1471,17 @@ namespace MideNor
                   ToString()) == ComparedEnum.NotCompared) 
               {
                   dbCompareTo.DataSet.Tables[i].Rows[j]["COMPARED"] =
-                      ((int) ComparedEnum.DropInSource).ToString("D");
+                      ((int) ComparedEnum.New).ToString("D");
                   // Only column and constraint rows are copied back into this DataSet as
                   // DropInTarget. Tables, routines and other objects found only on the other side
                   // are not copied.
                   if (
                       dbCompareTo.DataSet.Tables[i].TableName ==
-                      DBObjectType.Column.ToString()
+                      DBObjectType.COLUMNS.ToString()
                       || dbCompareTo.DataSet.Tables[i].TableName ==
-                      DBObjectType.Constraint.ToString()
+                      DBObjectType.CONSTRAINTS.ToString()
                       || dbCompareTo.DataSet.Tables[i].TableName ==
-                      DBObjectType.ConstraintColumn.ToString())
+                      DBObjectType.CONSTRAINT_COLUMNS.ToString())
                       UpdateDeletedRows(dbCompareTo.DataSet.Tables[i].Rows[j]);
               }
             }
@@ -1529,15 +1529,15 @@ namespace MideNor
     protected void AddSQLDiffScriptHeaderAndFooter()
     {
       // No transaction wrapper is added when the target dialect is MySql.
-      if(_mode != ScriptMode.SqlServerToMySql
-        && _mode != ScriptMode.PostgreSqlToMySql
-        && _mode != ScriptMode.MySql)
+      if(_mode != ScriptMode.MSSQL2MYSQL
+        && _mode != ScriptMode.ORACLE2MYSQL
+        && _mode != ScriptMode.MYSQL2MYSQL)
       {
         if(CommonSettings.Default.SchemaTransaction)
         {
-          if(_mode == ScriptMode.SqlServerToPostgreSql
-            || _mode == ScriptMode.PostgreSql
-            || _mode == ScriptMode.MySqlToPostgreSql)
+          if(_mode == ScriptMode.MSSQL2ORACLE
+            || _mode == ScriptMode.ORACLE2ORACLE
+            || _mode == ScriptMode.MYSQL2ORACLE)
           {
             _sql.Insert(0, "\\cf3 START TRANSACTION; \\cf0 \\par\\par");
           }
@@ -1549,16 +1549,16 @@ namespace MideNor
           // SET XACT_ABORT is inserted after BEGIN TRANSACTION at position 0, so it ends up first
           // in the script. The resulting order is: header, SET XACT_ABORT ON, BEGIN TRANSACTION,
           // body, COMMIT.
-          if(_mode == ScriptMode.SqlServer
-            || _mode == ScriptMode.PostgreSqlToSqlServer
-            || _mode == ScriptMode.MySqlToSqlServer)
+          if(_mode == ScriptMode.MSSQL2MSSQL
+            || _mode == ScriptMode.ORACLE2MSSQL
+            || _mode == ScriptMode.MYSQL2MSSQL)
           {
             _sql.Insert(0, "\\cf3 SET XACT_ABORT ON \\cf0 \\par\\par");
           }
 
-          if(_mode == ScriptMode.SqlServerToPostgreSql
-            || _mode == ScriptMode.PostgreSql
-            || _mode == ScriptMode.MySqlToPostgreSql)
+          if(_mode == ScriptMode.MSSQL2ORACLE
+            || _mode == ScriptMode.ORACLE2ORACLE
+            || _mode == ScriptMode.MYSQL2ORACLE)
           {
             _sql.Append(" \\par \\cf3 COMMIT; \\cf0 \\par");
           }
@@ -1605,49 +1605,49 @@ namespace MideNor
     /// </summary>
     public static ScriptMode GetComparedMode(DBServerType srv1, DBServerType srv2) 
     {
-      ScriptMode retVal = ScriptMode.SqlServer_to_Empty;
+      ScriptMode retVal = ScriptMode.UNDEFINED;
 
       switch (srv1) 
       {
-        case DBServerType.SqlServer:
+        case DBServerType.SQLServer:
           switch (srv2) 
           {
-            case DBServerType.SqlServer:
-              retVal = ScriptMode.SqlServer;
+            case DBServerType.SQLServer:
+              retVal = ScriptMode.MSSQL2MSSQL;
               break;
             case DBServerType.MySql:
-              retVal = ScriptMode.SqlServerToMySql;
+              retVal = ScriptMode.MSSQL2MYSQL;
               break;
-            case DBServerType.PostgreSql:
-              retVal = ScriptMode.SqlServerToPostgreSql;
+            case DBServerType.Oracle:
+              retVal = ScriptMode.MSSQL2ORACLE;
               break;
           }
           break;
         case DBServerType.MySql:
           switch (srv2) 
           {
-            case DBServerType.SqlServer:
-              retVal = ScriptMode.MySqlToSqlServer;
+            case DBServerType.SQLServer:
+              retVal = ScriptMode.MYSQL2MSSQL;
               break;
             case DBServerType.MySql:
-              retVal = ScriptMode.MySql;
+              retVal = ScriptMode.MYSQL2MYSQL;
               break;
-            case DBServerType.PostgreSql:
-              retVal = ScriptMode.MySqlToPostgreSql;
+            case DBServerType.Oracle:
+              retVal = ScriptMode.MYSQL2ORACLE;
               break;
           }
           break;
-        case DBServerType.PostgreSql:
+        case DBServerType.Oracle:
           switch (srv2) 
           {
-            case DBServerType.SqlServer:
-              retVal = ScriptMode.PostgreSqlToSqlServer;
+            case DBServerType.SQLServer:
+              retVal = ScriptMode.ORACLE2MSSQL;
               break;
             case DBServerType.MySql:
-              retVal = ScriptMode.PostgreSqlToMySql;
+              retVal = ScriptMode.ORACLE2MYSQL;
               break;
-            case DBServerType.PostgreSql:
-              retVal = ScriptMode.PostgreSql;
+            case DBServerType.Oracle:
+              retVal = ScriptMode.ORACLE2ORACLE;
               break;
             default:
               break;
@@ -1665,9 +1665,9 @@ namespace MideNor
     {
       switch (mode)
       {
-        case ScriptMode.SqlServer:
-        case ScriptMode.MySql:
-        case ScriptMode.PostgreSql:
+        case ScriptMode.MSSQL2MSSQL:
+        case ScriptMode.MYSQL2MYSQL:
+        case ScriptMode.ORACLE2ORACLE:
           return false;
         default:
           return true;
@@ -1702,7 +1702,7 @@ namespace MideNor
       DataRow newrow = DataSet.Tables[dr.Table.TableName].NewRow();
       newrow.ItemArray = objArray;
 
-      newrow["COMPARED"] = ((int) ComparedEnum.DropInTarget).ToString("D");
+      newrow["COMPARED"] = ((int) ComparedEnum.Deleted).ToString("D");
       // Exceptions from the add are swallowed, so a copy that clashes with an existing row is not
       // added.
       try 
@@ -1723,19 +1723,19 @@ namespace MideNor
       bool foundDiff = false;
       for (int i = 0; i < drSource.Table.Columns.Count; i++) 
       {                
-        if(_mode == ScriptMode.SqlServerToPostgreSql
-              || _mode == ScriptMode.MySqlToSqlServer
-              || _mode == ScriptMode.MySqlToPostgreSql
-              || _mode == ScriptMode.SqlServerToMySql
-              || _mode == ScriptMode.PostgreSqlToMySql
-              || _mode == ScriptMode.PostgreSqlToSqlServer)
+        if(_mode == ScriptMode.MSSQL2ORACLE
+              || _mode == ScriptMode.MYSQL2MSSQL
+              || _mode == ScriptMode.MYSQL2ORACLE
+              || _mode == ScriptMode.MSSQL2MYSQL
+              || _mode == ScriptMode.ORACLE2MYSQL
+              || _mode == ScriptMode.ORACLE2MSSQL)
         {
             // In cross-server modes, fields whose name contains "_SCHEMA" after the first
             // character are skipped. The provisional Equals mark is overwritten if a later field
             // differs.
             if(drSource.Table.Columns[i].ColumnName.IndexOf("_SCHEMA") > 0)
             {
-              drSource["COMPARED"] = drTarget["COMPARED"] = ((int)ComparedEnum.Equals).ToString("D");
+              drSource["COMPARED"] = drTarget["COMPARED"] = ((int)ComparedEnum.Equal).ToString("D");
               continue;
             }
         }
@@ -1743,7 +1743,7 @@ namespace MideNor
         if (!_comparator.Compare(drSource[i].ToString(),
               drTarget[drSource.Table.Columns[i].ColumnName].ToString())) 
         {
-          drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.ColumnsNotEquals).ToString("D");
+          drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.Modified).ToString("D");
           foundDiff = true;
           break;
         }
@@ -1751,7 +1751,7 @@ namespace MideNor
 
      if (!foundDiff) 
       {
-       drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.Equals).ToString("D");
+       drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.Equal).ToString("D");
       }
     }
 
@@ -1766,16 +1766,16 @@ namespace MideNor
       bool foundDiff = false;
       for (int i = 0; i < drSource.Table.Columns.Count; i++)
       {
-        if (_mode == ScriptMode.SqlServerToPostgreSql
-              || _mode == ScriptMode.MySqlToSqlServer
-              || _mode == ScriptMode.MySqlToPostgreSql
-              || _mode == ScriptMode.SqlServerToMySql
-              || _mode == ScriptMode.PostgreSqlToMySql
-              || _mode == ScriptMode.PostgreSqlToSqlServer)
+        if (_mode == ScriptMode.MSSQL2ORACLE
+              || _mode == ScriptMode.MYSQL2MSSQL
+              || _mode == ScriptMode.MYSQL2ORACLE
+              || _mode == ScriptMode.MSSQL2MYSQL
+              || _mode == ScriptMode.ORACLE2MYSQL
+              || _mode == ScriptMode.ORACLE2MSSQL)
         {
           if (drSource.Table.Columns[i].ColumnName.IndexOf("_SCHEMA") > 0)
           {
-            drSource["COMPARED"] = drTarget["COMPARED"] = ((int)ComparedEnum.Equals).ToString("D");
+            drSource["COMPARED"] = drTarget["COMPARED"] = ((int)ComparedEnum.Equal).ToString("D");
             continue;
           }
         }
@@ -1792,7 +1792,7 @@ namespace MideNor
             if (!_comparator.Compare(drSource[i].ToString(),
                   drTarget[drSource.Table.Columns[i].ColumnName].ToString())) 
             {
-              drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.ColumnsNotEquals).ToString("D");
+              drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.Modified).ToString("D");
               foundDiff = true;
               break;
             }
@@ -1803,7 +1803,7 @@ namespace MideNor
 
       if (!foundDiff) 
       {
-        drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.Equals).ToString("D");
+        drSource["COMPARED"] = drTarget["COMPARED"] = ((int) ComparedEnum.Equal).ToString("D");
       }
     }
 
@@ -1841,7 +1841,7 @@ namespace MideNor
 
       // Schemas are scripted only between two SQL Servers and come first, closed with GO, because
       // the tables may live in them.
-      if (_mode == ScriptMode.SqlServer) 
+      if (_mode == ScriptMode.MSSQL2MSSQL) 
       {
         bool containsSchema = false;
         foreach (Schema scheme in _schemes) 
@@ -1911,9 +1911,9 @@ namespace MideNor
 
           // GO separators are added only for SQL Server targets, where a view, procedure, function
           // or trigger has to start its own batch.
-          if (_mode == ScriptMode.SqlServer
-            || _mode == ScriptMode.PostgreSqlToSqlServer
-            || _mode == ScriptMode.MySqlToSqlServer)
+          if (_mode == ScriptMode.MSSQL2MSSQL
+            || _mode == ScriptMode.ORACLE2MSSQL
+            || _mode == ScriptMode.MYSQL2MSSQL)
           {
             vwSql += "\\par GO";
           }
@@ -1938,9 +1938,9 @@ namespace MideNor
           spSql = spSql.Replace(System.Environment.NewLine, "\\par ");
           spSql = "\\par " + spSql;
 
-          if (_mode == ScriptMode.SqlServer
-            || _mode == ScriptMode.PostgreSqlToSqlServer
-            || _mode == ScriptMode.MySqlToSqlServer)
+          if (_mode == ScriptMode.MSSQL2MSSQL
+            || _mode == ScriptMode.ORACLE2MSSQL
+            || _mode == ScriptMode.MYSQL2MSSQL)
           {
             spSql += "\\par GO";
           }
@@ -1965,9 +1965,9 @@ namespace MideNor
           fnSql = fnSql.Replace(System.Environment.NewLine, "\\par ");
           fnSql = "\\par " + fnSql;
 
-          if (_mode == ScriptMode.SqlServer
-            || _mode == ScriptMode.PostgreSqlToSqlServer
-            || _mode == ScriptMode.MySqlToSqlServer)
+          if (_mode == ScriptMode.MSSQL2MSSQL
+            || _mode == ScriptMode.ORACLE2MSSQL
+            || _mode == ScriptMode.MYSQL2MSSQL)
           {
             fnSql += "\\par GO";
           }
@@ -1992,9 +1992,9 @@ namespace MideNor
           tggSql = tggSql.Replace(System.Environment.NewLine, "\\par ");
           tggSql = "\\par " + tggSql;
 
-          if (_mode == ScriptMode.SqlServer
-            || _mode == ScriptMode.PostgreSqlToSqlServer
-            || _mode == ScriptMode.MySqlToSqlServer)
+          if (_mode == ScriptMode.MSSQL2MSSQL
+            || _mode == ScriptMode.ORACLE2MSSQL
+            || _mode == ScriptMode.MYSQL2MSSQL)
           {
             tggSql += "\\par GO";
           }
@@ -2051,11 +2051,11 @@ namespace MideNor
       bool containsTrigger = false;
       bool containsSchema = false;
       
-      if (_mode == ScriptMode.SqlServer)
+      if (_mode == ScriptMode.MSSQL2MSSQL)
       {
         foreach (Schema schm in dbCompared2.Schemes) 
         {
-          if (schm.Compared == ComparedEnum.DropInSource) 
+          if (schm.Compared == ComparedEnum.New) 
           {
             // tmpSql is assigned here but never appended to _sql or SyncCmd.
             tmpSql = schm.SQLScript(_mode, true);
@@ -2074,7 +2074,7 @@ namespace MideNor
         #region tables
         // A table missing on the other side is scripted as a whole drop. A changed table gets
         // drops of its changed constraints and columns, plus its source-only indexes.
-        if (tbl.Compared == ComparedEnum.DropInSource)
+        if (tbl.Compared == ComparedEnum.New)
         {
           tmpSql = tbl.SQLScript(_mode, true);
 
@@ -2093,13 +2093,13 @@ namespace MideNor
             _syncCmd.Add(tmpSql);
           }
         }
-        else if (tbl.Compared == ComparedEnum.ColumnsNotEquals)
+        else if (tbl.Compared == ComparedEnum.Modified)
         {
           tmpSql = tbl.SQLDropConstraints(_mode);
           tmpSql += tbl.SQLDropColumns(_mode);
           foreach (Index idx in tbl.Indexes) 
           {
-            if (idx.Compared == ComparedEnum.DropInSource) 
+            if (idx.Compared == ComparedEnum.New) 
             {
               tmpSql += idx.SQLScript(_mode, true);
             }
@@ -2135,7 +2135,7 @@ namespace MideNor
 
       foreach (View vw in dbCompared2.Views) 
       {
-        if (vw.Compared == ComparedEnum.DropInSource) 
+        if (vw.Compared == ComparedEnum.New) 
         {
           tmpSql = vw.SQLScript(_mode, true);
           if (tmpSql != string.Empty) 
@@ -2154,7 +2154,7 @@ namespace MideNor
 
       foreach (StoredProcedure sp in dbCompared2.StoredProcedures) 
       {
-        if (sp.Compared == ComparedEnum.DropInSource) 
+        if (sp.Compared == ComparedEnum.New) 
         {
           tmpSql = sp.SQLScript(_mode, true);
           if (tmpSql != string.Empty) 
@@ -2173,7 +2173,7 @@ namespace MideNor
 
       foreach (Function fn in dbCompared2.Functions) 
       {
-        if (fn.Compared == ComparedEnum.DropInSource) 
+        if (fn.Compared == ComparedEnum.New) 
         {
           tmpSql = fn.SQLScript(_mode, true);
           if (tmpSql != string.Empty) 
@@ -2192,7 +2192,7 @@ namespace MideNor
 
       foreach (Trigger tgg in dbCompared2.Triggers) 
       {
-        if (tgg.Compared == ComparedEnum.DropInSource) 
+        if (tgg.Compared == ComparedEnum.New) 
         {
           tmpSql = tgg.SQLScript(_mode, true);
           if (tmpSql != string.Empty) 
