@@ -23,10 +23,10 @@ namespace VALRETECFactory
             // result.
             switch (connectionInfo.serverType)
             {
-                case DBServerType.MSSQL:
+                case DBServerType.SQLServer:
                     schema = new MSSQLSchema.MSSQLSchema(connectionInfo);
                     break;
-                case DBServerType.MySQL:
+                case DBServerType.MySql:
                     schema = new MySQLSchema.MySQLSchema(connectionInfo);
                     break;
                 case DBServerType.Oracle:
@@ -44,10 +44,10 @@ namespace VALRETECFactory
             // GetDatabaseSchema.
             switch (connectionInfo.serverType)
             {
-                case DBServerType.MSSQL:
+                case DBServerType.SQLServer:
                     schema = new MSSQLDataSchema(connectionInfo);
                     break;
-                case DBServerType.MySQL:
+                case DBServerType.MySql:
                     schema = new MySQLDataSchema(connectionInfo);
                     break;
                 case DBServerType.Oracle:
@@ -72,7 +72,7 @@ namespace VALRETECFactory
                 // reads as success.
                 switch (connectionInfo.serverType)
                 {
-                    case DBServerType.MSSQL:
+                    case DBServerType.SQLServer:
                         // The using block disposes the connection even if Open throws; Close only
                         // runs after a successful Open.
                         using (System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(connectionInfo.connectionString))
@@ -81,7 +81,7 @@ namespace VALRETECFactory
                             conn.Close();
                         }
                         break;
-                    case DBServerType.MySQL:
+                    case DBServerType.MySql:
                         using (MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(connectionInfo.connectionString))
                         {
                             conn.Open();

@@ -267,7 +267,7 @@ namespace ZenlaZa
             bool isNumericPhrase = IsNumericPhrase(t.SearchCondition.SearchPhrase);
             foreach (var col in t.Columns)
             {
-                if (t.SearchCondition.SearchType == SearchType.Exact)
+                if (t.SearchCondition.SearchType == SearchType.Numeric)
                 {
                     if (IsNumeric(col))
                     {

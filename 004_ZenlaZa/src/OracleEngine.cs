@@ -202,7 +202,7 @@ namespace ZenlaZa
                 // serving as a regular expression.
                 if (t.SearchCondition.SearchMode == SearchMode.Normal)
                 {
-                    if (t.SearchCondition.SearchType == SearchType.Exact)
+                    if (t.SearchCondition.SearchType == SearchType.Numeric)
                     {
                         if (IsNumeric(col))
                         {

@@ -110,13 +110,13 @@ namespace ZenlaZa
 
             if (col1.Length == 0 || col2.Length == 0)
             {
-                dcsr.DataCompareResult = DataCompareResult.UnDefined;
+                dcsr.DataCompareResult = DataCompareResult.PK_Missing;
                 return dcsr;
             }
 
             if (col1.Length != col2.Length)
             {
-                dcsr.DataCompareResult = DataCompareResult.PKNotMatch;
+                dcsr.DataCompareResult = DataCompareResult.PK_Different;
                 return dcsr;
             }
 
@@ -142,7 +142,7 @@ namespace ZenlaZa
 
             if (!isPKSame)
             {
-                dcsr.DataCompareResult = DataCompareResult.PKNotMatch;
+                dcsr.DataCompareResult = DataCompareResult.PK_Different;
                 return dcsr;
             }
 
@@ -163,7 +163,7 @@ namespace ZenlaZa
                     // PKNotUnique.
                     if (drChildRows.Length > 1)
                     {
-                        dcsr.DataCompareResult = DataCompareResult.PKNotUnique;
+                        dcsr.DataCompareResult = DataCompareResult.PK_NotUnique;
                         return dcsr;
                     }
                     else if (drChildRows.Length > 0)
@@ -199,7 +199,7 @@ namespace ZenlaZa
 
                         if (blnIdentical)
                         {
-                            dr1["LORMEZO_COMPARED"] = dr2["LORMEZO_COMPARED"] = ComparedEnum.Identiacal;
+                            dr1["LORMEZO_COMPARED"] = dr2["LORMEZO_COMPARED"] = ComparedEnum.Equal;
                         }
                         else
                         {
@@ -226,7 +226,7 @@ namespace ZenlaZa
             ds.Dispose();
             // Merge source and destination tables and get changes both(Added, Removed, modified tables))
             dcs = MergeModified(dtSource, dtTarget, dsRes);
-            dcsr.DataCompareResult = DataCompareResult.Success;
+            dcsr.DataCompareResult = DataCompareResult.OK;
             dcsr.DataCompareStatistic = dcs;
             return dcsr;
         }
@@ -300,7 +300,7 @@ namespace ZenlaZa
             }
 
             // Identical rows are counted but are never copied into the result.
-            dvAdded = new DataView(dtSource, "LORMEZO_COMPARED = " + ((uint)ComparedEnum.Identiacal).ToString("D"), "", DataViewRowState.CurrentRows);
+            dvAdded = new DataView(dtSource, "LORMEZO_COMPARED = " + ((uint)ComparedEnum.Equal).ToString("D"), "", DataViewRowState.CurrentRows);
             if (dvAdded != null)
                 dcs.CountIdentical = dvAdded.Count;
 

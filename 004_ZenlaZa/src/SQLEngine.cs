@@ -70,13 +70,13 @@ namespace ZenlaZa
             SQLDataCompareEngine engine = null;
             switch (serverType)
             {
-                case DBServerType.MSSQL:
+                case DBServerType.SQLServer:
                     engine = new MSSQLDataCompareEngine();
                     break;
-                case DBServerType.MYSQL:
+                case DBServerType.MySql:
                     engine = new MySQLDataCompareEngine();
                     break;
-                case DBServerType.ORACLE:
+                case DBServerType.Oracle:
                     engine = new OracleDataCompareEngine();
                     break;
                 default:
@@ -811,7 +811,7 @@ namespace ZenlaZa
 
             foreach (DataCompareColumn c in t.Columns)
             {
-                if (t.SearchCondition.SearchType == SearchType.ExactMatch)
+                if (t.SearchCondition.SearchType == SearchType.Numeric)
                 {
                     if (IsNumeric(c))
                     {

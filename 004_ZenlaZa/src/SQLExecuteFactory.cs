@@ -23,13 +23,13 @@ namespace ZenlaZa
 
             switch (cnInfo.serverType)
             {
-                case DBServerType.MSSQLSERVER:
+                case DBServerType.SQLServer:
                     isql = new MSSQLEngine(cnInfo, arrCmd);
                     break;
-                case DBServerType.MYSQL:
+                case DBServerType.MySql:
                     isql = new MySQLEngine(cnInfo, arrCmd);
                     break;
-                case DBServerType.ORACLE:
+                case DBServerType.Oracle:
                     isql = new OracleEngine(cnInfo, arrCmd);
                     break;
             }
@@ -46,13 +46,13 @@ namespace ZenlaZa
 
             switch (cnInfo.serverType)
             {
-                case DBServerType.MSSQLSERVER:
+                case DBServerType.SQLServer:
                     isql = new MSSQLEngine(cnInfo, listTables);
                     break;
-                case DBServerType.MYSQL:
+                case DBServerType.MySql:
                     isql = new MySQLEngine(cnInfo, listTables);
                     break;
-                case DBServerType.ORACLE:
+                case DBServerType.Oracle:
                     isql = new OracleEngine(cnInfo, listTables);
                     break;
             }

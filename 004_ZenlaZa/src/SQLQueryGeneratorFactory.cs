@@ -19,13 +19,13 @@ namespace ZenlaZa
             ISQLQueryGenerator isql = null;
             switch (serverType)
             {
-                case DBServerType.MSSQLSERVER:
+                case DBServerType.SQLServer:
                     isql = new MSSQLQueryGenerator();
                     break;
-                case DBServerType.MYSQL:
+                case DBServerType.MySql:
                     isql = new MySQLQueryGenerator();
                     break;
-                case DBServerType.ORACLE:
+                case DBServerType.Oracle:
                     isql = new OracleQueryGenerator();
                     break;
             }

@@ -8,7 +8,8 @@ namespace Common
         OK,
         PK_Different,
         FK_Corrupted,
-        PK_Missing
+        PK_Missing,
+        PK_NotUnique
     }
 
     /// <summary>

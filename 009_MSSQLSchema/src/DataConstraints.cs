@@ -24,5 +24,10 @@ namespace MSSQLSchema
 
         public DataConstraints(DBConnectionInfo connectionInfo) : base(connectionInfo) { }
         public DataConstraints(DataSet ds, DBConnectionInfo connectionInfo) : base(ds, connectionInfo) { }
+
+        protected override IDbDataAdapter GetDataAdapter()
+        {
+            return new SqlDataAdapter(_sql, _connectionInfo.connectionString);
+        }
     }
 }
