@@ -32,7 +32,7 @@ namespace BrameLix
 
     public class LicenseManagement
     {
-        public static License CurrentLicense;
+        public static LMS.License CurrentLicense;
 
         public LicenseManagement() { }
 
@@ -44,7 +44,7 @@ namespace BrameLix
         {
             try
             {
-                License lic = null;
+                LMS.License lic = null;
                 // The file name is relative, so it is resolved against the current directory.
                 LicensingResponse internalLic = this.DeserializeFromFile("dbtypsys.lcs");
                 EncryptedLicense encrLicense = internalLic.License;
@@ -81,7 +81,7 @@ namespace BrameLix
         /// </summary>
         public LicenseHandling SoftwareActivation()
         {
-            License lic = null;
+            LMS.License lic = null;
             Licenses lics = new Licenses();
             LicenseHandling returnInternal;
             LicensingResponse internalLic;
@@ -179,7 +179,7 @@ namespace BrameLix
         /// </summary>
         public LicenseHandling SoftwareActivation(bool justInternalHandling)
         {
-            License lic = null;
+            LMS.License lic = null;
             Licenses lics = new Licenses();
             LicenseHandling returnInternal;
             try
@@ -209,7 +209,7 @@ namespace BrameLix
         /// that result, for example an Application shorter than nine characters or an invalid start
         /// date.
         /// </summary>
-        private LicenseHandling HandleLicenseInternal(License license)
+        private LicenseHandling HandleLicenseInternal(LMS.License license)
         {
             try
             {
@@ -252,7 +252,7 @@ namespace BrameLix
         /// exactly, ignoring case. Every failure also closes the application when bKillAppOnFail is
         /// true.
         /// </summary>
-        private bool HandleLicenseInternal(License license, bool bKillAppOnFail)
+        private bool HandleLicenseInternal(LMS.License license, bool bKillAppOnFail)
         {
             try
             {

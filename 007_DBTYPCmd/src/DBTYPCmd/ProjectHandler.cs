@@ -43,7 +43,7 @@ namespace DBTYPCmd
             {
                 // A failure anywhere in loading or processing lands in the catch below, logged to
                 // the "Global" log, since the project log may not exist yet.
-                project = ser.DeserializeObject(_projectPath);
+                project = (Project)ser.DeserializeObject(_projectPath);
                 _log = new Log(project.Name);
                 ProcessProject(project);
             }
@@ -345,7 +345,7 @@ namespace DBTYPCmd
             {
                 // A MySQL target with a non-MySQL source is read through the MySQL engine's
                 // DataExecute(true) overload; any other pairing uses the plain call.
-                if (dbTarget.ConnectionInfo.serverType == DBServerType.MYSQL && dbSource.ConnectionInfo.serverType != DBServerType.MYSQL)
+                if (dbTarget.ConnectionInfo.serverType == DBServerType.MySql && dbSource.ConnectionInfo.serverType != DBServerType.MySql)
                 {
                     MySQLEngine myEngine = _sqlExecuteGetStructuresOfOtherQueries as MySQLEngine;
                     if (myEngine != null)
@@ -500,7 +500,7 @@ namespace DBTYPCmd
             bool bSchemaSupported = true;
             // With both sides on MSSQL, tables must match on schema and name; otherwise name alone
             // is enough, compared case-insensitively.
-            if (db1.ServerType == DBServerType.MSSQL && db2.ServerType == DBServerType.MSSQL)
+            if (db1.ServerType == DBServerType.SQLServer && db2.ServerType == DBServerType.SQLServer)
             {
                 bSchemaSupported = false;
             }

@@ -1,0 +1,10 @@
+namespace BrameLix
+{
+    /// <summary>
+    /// Kind of licence; LicenseInfo parses its name from text.
+    /// </summary>
+    public enum LicenseType
+    {
+        TEMPORARY
+    }
+}
