@@ -362,7 +362,7 @@ namespace Common
 
         public string SQLCreateMYSQL2MYSQL()
         {
-            return "\\par \\cf3 CREATE OR REPLACE \\cf0  \\cf3 VIEW \\cf0 `" + _name + "` \\cf3 AS \\cf0 " + this._definition + " \\par";            
+            return "\\par \\cf3 CREATE OR REPLACE \\cf0  \\cf3 VIEW \\cf0 `" + _name + "` \\cf3 AS \\cf0 " + this._definition + "; \\par";            
         }
         #endregion
 

@@ -1318,6 +1318,10 @@ namespace MideNor
       if(dbCompareTo == null) return -1;
       if(!dbCompareTo.Initialized) return -1;
 
+      // Objects switched off through their Compare flag take no part, as Locked rows do.
+      LockExcludedObjects();
+      dbCompareTo.LockExcludedObjects();
+
       // The script starts over, but _syncCmd is not cleared here.
       _sql = null;
       _sql = new StringBuilder();
@@ -1515,6 +1519,30 @@ namespace MideNor
       return 0;
     }
 
+    /// <summary>
+    /// Marks the catalog rows of the tables, views, procedures and functions whose Compare flag is
+    /// off as Locked.
+    /// </summary>
+    protected void LockExcludedObjects()
+    {
+      foreach (Table t in _tables)
+        if (!t.Compare) LockRow(DBObjectType.TABLES, t.Schema, t.Name);
+      foreach (View v in _views)
+        if (!v.Compare) LockRow(DBObjectType.VIEWS, v.Schema, v.Name);
+      foreach (StoredProcedure sp in _storedProcedures)
+        if (!sp.Compare) LockRow(DBObjectType.ROUTINES, sp.Schema, sp.Name);
+      foreach (Function fn in _functions)
+        if (!fn.Compare) LockRow(DBObjectType.ROUTINES, fn.Schema, fn.Name);
+    }
+
+    private void LockRow(DBObjectType type, string schema, string name)
+    {
+      DataTable dt = _ds.Tables[type.ToString()];
+      DataRow row = dt == null ? null : dt.Rows.Find(new object[] { schema, name });
+      if (row != null)
+        row["COMPARED"] = ((int)ComparedEnum.DoNotCompare).ToString("D");
+    }
+
     protected void fCompareTables(DatabaseSchema db1, DatabaseSchema db2) 
     {
       foreach (Table tb in db1.Tables) 
@@ -1658,15 +1686,15 @@ namespace MideNor
     }
 
     /// <summary>
-    /// Only the three same-server modes count as same-database. Every other mode,
-    /// SqlServer_to_Empty included, is treated as cross-server.
+    /// Only SQL Server and Oracle pairs of the same server count as same-database. A MySQL schema
+    /// is the database itself, so two MySQL databases always differ in it, as every other mode,
+    /// UNDEFINED included, is treated as cross-server.
     /// </summary>
     protected bool CheckIsCrossDatabase(ScriptMode mode)
     {
       switch (mode)
       {
         case ScriptMode.MSSQL2MSSQL:
-        case ScriptMode.MYSQL2MYSQL:
         case ScriptMode.ORACLE2ORACLE:
           return false;
         default:
@@ -1723,12 +1751,7 @@ namespace MideNor
       bool foundDiff = false;
       for (int i = 0; i < drSource.Table.Columns.Count; i++) 
       {                
-        if(_mode == ScriptMode.MSSQL2ORACLE
-              || _mode == ScriptMode.MYSQL2MSSQL
-              || _mode == ScriptMode.MYSQL2ORACLE
-              || _mode == ScriptMode.MSSQL2MYSQL
-              || _mode == ScriptMode.ORACLE2MYSQL
-              || _mode == ScriptMode.ORACLE2MSSQL)
+        if(CheckIsCrossDatabase(_mode))
         {
             // In cross-server modes, fields whose name contains "_SCHEMA" after the first
             // character are skipped. The provisional Equals mark is overwritten if a later field
@@ -1766,12 +1789,7 @@ namespace MideNor
       bool foundDiff = false;
       for (int i = 0; i < drSource.Table.Columns.Count; i++)
       {
-        if (_mode == ScriptMode.MSSQL2ORACLE
-              || _mode == ScriptMode.MYSQL2MSSQL
-              || _mode == ScriptMode.MYSQL2ORACLE
-              || _mode == ScriptMode.MSSQL2MYSQL
-              || _mode == ScriptMode.ORACLE2MYSQL
-              || _mode == ScriptMode.ORACLE2MSSQL)
+        if (CheckIsCrossDatabase(_mode))
         {
           if (drSource.Table.Columns[i].ColumnName.IndexOf("_SCHEMA") > 0)
           {
