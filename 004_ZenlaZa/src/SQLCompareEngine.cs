@@ -172,8 +172,13 @@ namespace ZenlaZa
                         bool blnIdentical = true;
                         foreach (DataColumn dcl in dtSource.Columns)
                         {
-                            // A column is compared only when both sides hold a value. A null on
-                            // either side never marks the row as modified.
+                            // A null on one side only marks the row as modified; values are
+                            // compared when both sides hold one.
+                            if ((dr1[dcl.ColumnName] == DBNull.Value) != (dr2[dcl.ColumnName] == DBNull.Value))
+                            {
+                                blnIdentical = false;
+                                break;
+                            }
                             if (dr1[dcl.ColumnName] != DBNull.Value && dr2[dcl.ColumnName] != DBNull.Value)
                             {
                                 string strDataType = dcl.DataType.ToString().ToLower();
