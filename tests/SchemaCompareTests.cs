@@ -100,6 +100,7 @@ CREATE TABLE legacy (id INT NOT NULL PRIMARY KEY);";
             Assert.True(events > 5);
             Assert.Equal(ComparedEnum.DoNotCompare, src.Tables.Single(t => t.Name == "orders").Compared);
             Assert.Equal(ComparedEnum.New, src.Views.Single().Compared);
+            Assert.Equal("p_id", src.StoredProcedures.Single().Parameters[0].Name);
             Table customer = src.Tables.Single(t => t.Name == "customer");
             Assert.Equal(ComparedEnum.Modified, customer.Compared);
             Assert.Equal(ComparedEnum.Equal, customer.Columns.Single(c => c.Name == "id").Compared);

@@ -310,7 +310,8 @@ namespace Common
 
         public string SQLScriptORACLE2ORACLE()
         {
-            throw new Exception("The method or operation is not implemented.");
+            // The type is copied unchanged between Oracle databases, as between MySQL ones.
+            return this.Name + " " + this.DataType;
         }
 
         #endregion

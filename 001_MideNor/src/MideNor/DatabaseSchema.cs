@@ -214,8 +214,9 @@ namespace MideNor
         if (Reading != null)
             Reading(this, new VALRETECMessageEventArgs("Reading routines..."));
         // One routines fill serves both procedures and functions; DSStoredProcedures and
-        // DSFunctions split it by ROUTINE_TYPE.
+        // DSFunctions split it by ROUTINE_TYPE. Their parameters are read with them.
         routines.Fill();
+        parameters.Fill();
       }
 
       if (_compareIndexes) {
