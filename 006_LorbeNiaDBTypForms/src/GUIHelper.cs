@@ -5,7 +5,6 @@ using Common;
 using System.Data.SqlClient;
 using System.Drawing;
 using VALRETECControls;
-using DifferenceEngine;
 
 namespace LorbeNia.DBTyp.Forms
 {
@@ -32,7 +31,7 @@ namespace LorbeNia.DBTyp.Forms
             {
                // NotRun objects are left out whether or not the tree shows a comparison. The same
                // rule applies to every object kind and to child items.
-               if(t.Compared != Common.ComparedEnum.NotRun ) // Don't add non comparable objects
+               if(t.Compared != Common.ComparedEnum.NotCompared ) // Don't add non comparable objects
                {
                 // Without a comparison the filter is ignored and every comparable table is shown.
                 // The filter applies only to top-level objects; columns, constraints and indexes
@@ -40,7 +39,7 @@ namespace LorbeNia.DBTyp.Forms
                 if (!bCompared || CheckViewFilter(t, viewFilter)) //`if compared treeview then use ViewFilter
                 {
                     tablenode = null;
-                    if (db.ConnectionInfo.serverType != DBServerType.SQL7600)
+                    if (db.ConnectionInfo.serverType != DBServerType.SQLServer)
                     {
                         tablenode = new TreeNode(t.Name);
                     }
@@ -71,7 +70,7 @@ namespace LorbeNia.DBTyp.Forms
                     columnnode.SelectedImageIndex = columnnode.ImageIndex = (int)Common.Images.ColumnsRoot;
                     // A table whose columns are all NotRun still gets an empty Columns node.
                     foreach (Column c in t.Columns)
-                    {   if(c.Compared != Common.ComparedEnum.NotRun) // Don't add non comparable objects
+                    {   if(c.Compared != Common.ComparedEnum.NotCompared) // Don't add non comparable objects
                     {
                         colnode = new TreeNode(c.DisplayDescription);
                         colnode.Tag = c;
@@ -92,7 +91,7 @@ namespace LorbeNia.DBTyp.Forms
                         constrnode.ImageIndex = constrnode.SelectedImageIndex = (int)Common.Images.ConstraintsRoot; ;
                         foreach (Constraint constr in t.Constraints)
                         {
-                            if (constr.Compared != Common.ComparedEnum.NotRun) // Don't add non comparable objects
+                            if (constr.Compared != Common.ComparedEnum.NotCompared) // Don't add non comparable objects
                             {
                                 constrItem = new TreeNode(constr.Name);
                                 constrItem.ImageIndex = constrItem.SelectedImageIndex = (int)Common.Images.ConstraintsRoot;
@@ -106,7 +105,7 @@ namespace LorbeNia.DBTyp.Forms
                                     // child shows just the column name.
                                     switch (constr.Type)
                                     {
-                                        case ConstraintType.ForeignKey:
+                                        case ConstraintType.FOREIGN_KEY:
                                             // ReferencedColumns is read by colIndex, which counts
                                             // this constraint's columns in order, so it needs at
                                             // least as many entries as constr.Columns. For
@@ -115,7 +114,7 @@ namespace LorbeNia.DBTyp.Forms
                                             column = column + "-" + constr.ReferencedTableName + "." + constr.ReferencedColumns[colIndex];
                                             break;
 
-                                        case ConstraintType.Check:
+                                        case ConstraintType.CHECK:
                                             // A check constraint child shows its clause instead of
                                             // the column name.
                                             column = cc.CheckClause;
@@ -126,13 +125,13 @@ namespace LorbeNia.DBTyp.Forms
 
                                             break;
 
-                                        case ConstraintType.Default:
+                                        case ConstraintType.DEFAULT:
                                             // A default constraint child reads as "Col = clause".
                                             column = column + " = " + cc.CheckClause;
                                             constrItem.ImageIndex = constrItem.SelectedImageIndex = (int)Common.Images.DefaultConstraint;
                                             break;
 
-                                        case ConstraintType.PrimaryKey:
+                                        case ConstraintType.PRIMARY_KEY:
                                             constrItem.ImageIndex = constrItem.SelectedImageIndex = (int)Common.Images.PrimaryKeyConstraint;
                                             break;
                                     }
@@ -143,14 +142,14 @@ namespace LorbeNia.DBTyp.Forms
                                     // other type get ConstraintsIcon.
                                     switch (constr.Type)
                                     {
-                                        case ConstraintType.Default:
+                                        case ConstraintType.DEFAULT:
                                             constr_colnode.ImageIndex = constr_colnode.SelectedImageIndex = (int)Common.Images.ForeignKeyConstraint;
                                             break;
-                                        case ConstraintType.PrimaryKey:
+                                        case ConstraintType.PRIMARY_KEY:
                                             constr_colnode.ImageIndex = constr_colnode.SelectedImageIndex = (int)Common.Images.PrimaryKeyColumn;
                                             break;
-                                        case ConstraintType.Unique:
-                                        case ConstraintType.Check:
+                                        case ConstraintType.UNIQUE:
+                                        case ConstraintType.CHECK:
                                             constr_colnode.ImageIndex = constr_colnode.SelectedImageIndex = (int)Common.Images.ForeignKeyConstraint;
                                             break;
                                         default:
@@ -181,7 +180,7 @@ namespace LorbeNia.DBTyp.Forms
                         indexnode = new TreeNode("Indexes");
                         foreach (Index index in t.Indexes)
                         {
-                            if (index.Compared != Common.ComparedEnum.NotRun) // Don't add non comparable objects
+                            if (index.Compared != Common.ComparedEnum.NotCompared) // Don't add non comparable objects
                             {
                                 TreeNode blah = new TreeNode(index.DisplayDescription);
                                 blah.Checked = index.Compare;
@@ -217,10 +216,10 @@ namespace LorbeNia.DBTyp.Forms
             // Iterate over the views
             foreach (Common.View v in db.Views)
             {
-                if (v.Compared != Common.ComparedEnum.NotRun){ // Don't add non comparable objects
+                if (v.Compared != Common.ComparedEnum.NotCompared){ // Don't add non comparable objects
                    if(!bCompared || CheckViewFilter(v,viewFilter)) //`if compared treeview then use ViewFilter
                    {
-                       if (db.ConnectionInfo.serverType != DBServerType.SQL7600)
+                       if (db.ConnectionInfo.serverType != DBServerType.SQLServer)
                        {
                            tablenode = new TreeNode(v.Name);
                        }
@@ -245,11 +244,11 @@ namespace LorbeNia.DBTyp.Forms
             // Iterate over the SPROCs
             foreach (StoredProcedure sp in db.StoredProcedures)
             {
-                if (sp.Compared != Common.ComparedEnum.NotRun){ // Don't add non comparable objects
+                if (sp.Compared != Common.ComparedEnum.NotCompared){ // Don't add non comparable objects
                 if(!bCompared || CheckViewFilter(sp,viewFilter)) //`if compared treeview then use ViewFilter
                 {
                     tablenode = null;
-                    if (db.ConnectionInfo.serverType != DBServerType.SQL7600)
+                    if (db.ConnectionInfo.serverType != DBServerType.SQLServer)
                     {
                         tablenode = new TreeNode(sp.Name);
                     }
@@ -275,11 +274,11 @@ namespace LorbeNia.DBTyp.Forms
 
             foreach (Common.Function function in db.Functions)
             {
-                if (function.Compared != Common.ComparedEnum.NotRun){ // Don't add non comparable objects
+                if (function.Compared != Common.ComparedEnum.NotCompared){ // Don't add non comparable objects
                 if(!bCompared || CheckViewFilter(function,viewFilter)) //`if compared treeview then use ViewFilter
                 {
                     tablenode = null;
-                    if (db.ConnectionInfo.serverType != DBServerType.SQL7600)
+                    if (db.ConnectionInfo.serverType != DBServerType.SQLServer)
                     {
                         tablenode = new TreeNode(function.Name);
                     }
@@ -306,11 +305,11 @@ namespace LorbeNia.DBTyp.Forms
             // Iterate over the triggers
             foreach (Trigger t in db.Triggers)
             {
-                if (t.Compared != Common.ComparedEnum.NotRun){ // Don't add non comparable objects
+                if (t.Compared != Common.ComparedEnum.NotCompared){ // Don't add non comparable objects
                 if(!bCompared || CheckViewFilter(t,viewFilter)) //`if compared treeview then use ViewFilter
                 {
                 tablenode = null;
-                if (db.ConnectionInfo.serverType != DBServerType.SQL7600)
+                if (db.ConnectionInfo.serverType != DBServerType.SQLServer)
                 {
                     // The label reads "Name  - on Table", with two spaces before the dash. Without
                     // a table name only the trigger name is shown.
@@ -348,7 +347,7 @@ namespace LorbeNia.DBTyp.Forms
             {
                 foreach (Common.Schema sql_schema in db.Schemes)
                 {
-                    if (sql_schema.Compared != Common.ComparedEnum.NotRun)
+                    if (sql_schema.Compared != Common.ComparedEnum.NotCompared)
                     { // Don't add non comparable objects
                         if (!bCompared || CheckViewFilter(sql_schema, viewFilter)) //`if compared treeview then use ViewFilter
                         {
@@ -453,8 +452,8 @@ namespace LorbeNia.DBTyp.Forms
             bool retVal = false;
             // Only LeftOnly, Different and Equal can pass, each when its flag is set. RightOnly,
             // Ignored and NotRun objects are always hidden by the filter.
-            if ((obj.Compared == ComparedEnum.LeftOnly && viewFilter.viewAdded) ||
-                (obj.Compared == ComparedEnum.Different && viewFilter.viewDiff) ||
+            if ((obj.Compared == ComparedEnum.New && viewFilter.viewAdded) ||
+                (obj.Compared == ComparedEnum.Modified && viewFilter.viewDiff) ||
                 (obj.Compared == ComparedEnum.Equal && viewFilter.viewEqual))
                 retVal = true;
 
@@ -539,19 +538,19 @@ namespace LorbeNia.DBTyp.Forms
                 SQLObject obj = (SQLObject)_obj;
             // Red marks LeftOnly, blue marks Different, and silver marks RightOnly or Ignored.
             // Each branch returns, so only one colour is applied.
-            if (obj.Compared == Common.ComparedEnum.LeftOnly)
+            if (obj.Compared == Common.ComparedEnum.New)
             {
                 _node.ForeColor = Color.Red;
                 return;
             }
 
-            if (obj.Compared == Common.ComparedEnum.Different)
+            if (obj.Compared == Common.ComparedEnum.Modified)
             {
                 _node.ForeColor = Color.Blue;
                 return;
             }
 
-            if (obj.Compared == Common.ComparedEnum.RightOnly || obj.Compared == Common.ComparedEnum.Ignored)
+            if (obj.Compared == Common.ComparedEnum.Deleted || obj.Compared == Common.ComparedEnum.DoNotCompare)
             {
                 _node.ForeColor = Color.Silver;
                 return;
@@ -559,7 +558,7 @@ namespace LorbeNia.DBTyp.Forms
 
             // Equal matches none of these branches, so such nodes keep the tree's default
             // ForeColor.
-            if (obj.Compared == Common.ComparedEnum.NotRun)
+            if (obj.Compared == Common.ComparedEnum.NotCompared)
             {
                 _node.ForeColor = Color.Gray;
                 return;
@@ -585,7 +584,7 @@ namespace LorbeNia.DBTyp.Forms
             {
                 // Only NotRun columns are dropped; the rest keep their original order and are
                 // added as the same instances.
-                if(col.Compared != Common.ComparedEnum.NotRun)
+                if(col.Compared != Common.ComparedEnum.NotCompared)
                     rt.Columns.Add(col);
             }
 

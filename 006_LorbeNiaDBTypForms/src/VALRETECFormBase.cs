@@ -150,7 +150,7 @@ namespace LorbeNia.DBTyp.Forms
                 }
                 else if (dbDependency != null)
                 {
-                    _frmMain.UpdateCommandState(_formState, FormType.Dependency);
+                    _frmMain.UpdateCommandState(_formState, FormType.DependencyLookup);
                 }
                 else if (dbFullTextSearch != null)
                 {

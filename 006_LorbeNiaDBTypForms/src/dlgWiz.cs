@@ -6,7 +6,6 @@ using Common;
 using MideNor;
 using VALRETECControls;
 using VALRETECFactory;
-using DifferenceEngine;
 using BDockControl=WeifenLuo.WinFormsUI.Docking;
 using Clearly;
 
@@ -504,10 +503,10 @@ namespace LorbeNia.DBTyp.Forms
 			// 
 			this.pListBox1.CheckOnClick = true;
 			this.pListBox1.Items.AddRange(new object[] {
-														   DBObjectType.TABLE,
-														   DBObjectType.VIEW,
-														   DBObjectType.PROCEDURE,
-														   DBObjectType.FUNCTION});
+														   DBObjectType.TABLES,
+														   DBObjectType.VIEWS,
+														   DBObjectType.PROCEDURES,
+														   DBObjectType.FUNCTIONS});
 			this.pListBox1.Location = new System.Drawing.Point(427, 74);
 			this.pListBox1.Name = "pListBox1";
 			this.pListBox1.Size = new System.Drawing.Size(53, 64);
@@ -735,7 +734,7 @@ namespace LorbeNia.DBTyp.Forms
 		{
 			// Returned unchanged when either dialog is cancelled: an SQL Server placeholder with
 			// an empty connection string.
-			Common.DBConnectionInfo cnInfo = new DBConnectionInfo(DBServerType.MSSQLSERVER,string.Empty);
+			Common.DBConnectionInfo cnInfo = new DBConnectionInfo(DBServerType.SQLServer,string.Empty);
 
 			dlgNewConnection dlg = new dlgNewConnection();
 			if (dlg != null)
@@ -838,7 +837,7 @@ namespace LorbeNia.DBTyp.Forms
 			// "A", "B" and an empty last piece.
 			string[] scriptCommandStatements = s.Split(";".ToCharArray());
 			// Statements are run against the destination schema's own connection.
-			ZenlaZa.SQLExecuteFactory.GetSQLExecuteEngine(dbDestination.ConnectionInfo,scriptCommandStatements);
+			ZenlaZa.SQLExecuteFactory.GetSQLExecuteEngine(dbDestination.ConnectionInfo,scriptCommandStatements).Execute();
 			lblSyncMessage.Text = "Synchronization finished";
 		}
 
@@ -869,6 +868,13 @@ namespace LorbeNia.DBTyp.Forms
 
 		protected void CompareDBSchema(DatabaseSchema db1, DatabaseSchema db2)
 		{
+			// Both schemas get the same flags from the object page, before Initialize reads them.
+			db1.CompareFunctions = db2.CompareFunctions = this.cbFunctions.Checked;
+			db1.CompareProcedures = db2.CompareProcedures = this.cbStoredProcedures.Checked;
+			db1.CompareTables = db2.CompareTables = this.cbTables.Checked;
+			db1.CompareViews = db2.CompareViews = this.cbViews.Checked;
+			db1.CompareIndexes = db2.CompareIndexes = this.cbIndexes.Checked;
+
 			// Handlers are attached before Initialize so that its reading messages reach the
 			// label.
 			db1.Reading +=new DatabaseSchema.ReadingDelegate(db1_Reading);
@@ -880,12 +886,6 @@ namespace LorbeNia.DBTyp.Forms
 			// db1.CompareTo.
 			db1.Comparing +=new DatabaseSchema.ComparingDelegate(db1_Comparing);
 			db1.Compared +=new DatabaseSchema.ComparedDelegate(db1_Compared);
-			
-			// Both schemas get the same flags from the object page.
-			db1.CompareFunctions = db2.CompareFunctions = this.cbFunctions.Checked;
-			db1.CompareProcedures = db2.CompareProcedures = this.cbStoredProcedures.Checked;
-			db1.CompareTables = db2.CompareTables = this.cbTables.Checked;
-			db1.CompareViews = db2.CompareViews = this.cbViews.Checked;
 
 			db1.CompareTo(db2);
 		}

@@ -14,6 +14,10 @@ namespace Common
         ORACLE2MYSQL,
         MYSQL2ORACLE,
         ORACLE2ORACLE,
-        UNDEFINED
+        UNDEFINED,
+        /// <summary>
+        /// One database scripted on its own, with no comparison.
+        /// </summary>
+        Scripting
 	}
 }

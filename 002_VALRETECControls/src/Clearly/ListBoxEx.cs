@@ -54,7 +54,7 @@ namespace Clearly
             // Tag lets code that holds only the inner list box reach this wrapper.
             listBox1.Tag = this;
 
-            listBox1.Items.AddRange(new object[] { "Tables", "Views", "Stored procedures", "Functions" });
+            listBox1.Items.AddRange(new object[] { Common.DBObjectType.TABLES, Common.DBObjectType.VIEWS, Common.DBObjectType.PROCEDURES, Common.DBObjectType.FUNCTIONS });
         }
 
 

@@ -153,13 +153,13 @@ namespace VALRETECControls
 		{
 			switch (_objectType)
 			{
-				case DBObjectType.Table:
+				case DBObjectType.TABLES:
 					break;
-				case DBObjectType.View:
+				case DBObjectType.VIEWS:
 					break;
-				case DBObjectType.Procedure:
+				case DBObjectType.PROCEDURES:
 					break;
-				case DBObjectType.Function:
+				case DBObjectType.FUNCTIONS:
 					break;
 				default:
 					break;

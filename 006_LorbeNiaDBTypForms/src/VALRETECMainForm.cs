@@ -1,0 +1,135 @@
+using System;
+using System.Windows.Forms;
+using Common;
+using WeifenLuo.WinFormsUI.Docking;
+
+namespace LorbeNia.DBTyp.Forms
+{
+    /// <summary>
+    /// The main window: it hosts the document windows in a DockPanel and has the commands that
+    /// open a new schema comparison (the wizard), the options, and Save, which it raises as its
+    /// Save event for the active document. The document commands (Save, Compare, Synchronize) show
+    /// while a document is open.
+    /// </summary>
+    public class VALRETECMainForm : Form
+    {
+        public delegate void SaveEventHandler(object sender, EventArgs e);
+        public event SaveEventHandler Save;
+
+        private readonly DockPanel dockPanel = new DockPanel();
+        private readonly ToolStrip toolStrip = new ToolStrip();
+        private readonly ToolStripButton btnNewSchemaComparison = new ToolStripButton("New schema comparison");
+        private readonly ToolStripButton btnOptions = new ToolStripButton("Options");
+        private readonly ToolStripButton btnSave = new ToolStripButton("Save");
+        private readonly ToolStripButton btnCompare = new ToolStripButton("Compare");
+        private readonly ToolStripButton btnSync = new ToolStripButton("Synchronize");
+        private FormType _activeFormType;
+
+        public VALRETECMainForm()
+        {
+            this.Text = "DBTYP.NET";
+            this.ClientSize = new System.Drawing.Size(900, 600);
+            this.IsMdiContainer = true;
+            dockPanel.Name = "dockPanel";
+            dockPanel.Dock = DockStyle.Fill;
+            dockPanel.DocumentStyle = DocumentStyle.DockingWindow;
+            dockPanel.Theme = new DockTheme();
+            toolStrip.Name = "toolStrip";
+            btnNewSchemaComparison.Name = "btnNewSchemaComparison";
+            btnOptions.Name = "btnOptions";
+            btnSave.Name = "btnSave";
+            btnCompare.Name = "btnCompare";
+            btnSync.Name = "btnSync";
+            toolStrip.Items.AddRange(new ToolStripItem[] { btnNewSchemaComparison, btnOptions, new ToolStripSeparator(), btnSave, btnCompare, btnSync });
+            btnNewSchemaComparison.Click += new EventHandler(btnNewSchemaComparison_Click);
+            btnOptions.Click += delegate { using (dlgOptions dlg = new dlgOptions()) dlg.ShowDialog(this); };
+            btnSave.Click += delegate { if (Save != null) Save(this, EventArgs.Empty); };
+            btnCompare.Click += delegate { if (ActiveDocument != null) ActiveDocument.Compare(this, EventArgs.Empty); };
+            btnSync.Click += delegate { if (ActiveDocument != null) ActiveDocument.Sync(); };
+            this.Controls.Add(dockPanel);
+            this.Controls.Add(toolStrip);
+            HideExtendedToolbarButtons();
+        }
+
+        public DockPanel DockPanel
+        {
+            get { return dockPanel; }
+        }
+
+        public int ActiveDocumentsCount
+        {
+            get { return dockPanel.DocumentsCount; }
+        }
+
+        /// <summary>
+        /// The kind of the document whose state the commands last followed.
+        /// </summary>
+        public FormType ActiveFormType
+        {
+            get { return _activeFormType; }
+        }
+
+        private VALRETECFormBase ActiveDocument
+        {
+            get { return dockPanel.ActiveDocument as VALRETECFormBase; }
+        }
+
+        /// <summary>
+        /// A document of the given kind became active: its commands show; Compare and Synchronize
+        /// only for the comparison documents.
+        /// </summary>
+        public void UpdateCommandState(FormState state, FormType type)
+        {
+            _activeFormType = type;
+            bool comparison = type == FormType.SchemaCompare || type == FormType.DataCompare;
+            btnSave.Available = true;
+            btnCompare.Available = comparison;
+            btnSync.Available = comparison;
+        }
+
+        public void HideExtendedToolbarButtons()
+        {
+            btnSave.Available = btnCompare.Available = btnSync.Available = false;
+        }
+
+        /// <summary>
+        /// Runs the schema wizard; a finished comparison opens as a schema comparison document.
+        /// </summary>
+        private void btnNewSchemaComparison_Click(object sender, EventArgs e)
+        {
+            using (dlgWiz wiz = new dlgWiz())
+            {
+                if (wiz.ShowDialog(this) == DialogResult.OK && wiz.db1 != null && wiz.db2 != null)
+                {
+                    DBSchemaCompare doc = new DBSchemaCompare();
+                    doc.Text = "Schema comparison";
+                    doc.Show(dockPanel, DockState.Document);
+                    doc.LoadExternal(wiz.db1, wiz.db2);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The docking library's own plain parts (panes, splitters, indicators) as a theme, since
+        /// it needs one set and no theme package is at hand.
+        /// </summary>
+        private class DockTheme : ThemeBase
+        {
+            public DockTheme()
+            {
+                DockPanelExtender plain = new DockPanel().Theme.Extender;
+                Extender.AutoHideStripFactory = plain.AutoHideStripFactory;
+                Extender.AutoHideWindowFactory = plain.AutoHideWindowFactory;
+                Extender.WindowSplitterControlFactory = plain.WindowSplitterControlFactory;
+                Extender.DockWindowFactory = plain.DockWindowFactory;
+                Extender.DockPaneSplitterControlFactory = plain.DockPaneSplitterControlFactory;
+                Extender.DockPaneCaptionFactory = plain.DockPaneCaptionFactory;
+                Extender.DockPaneStripFactory = plain.DockPaneStripFactory;
+                Extender.DockIndicatorFactory = plain.DockIndicatorFactory;
+                Extender.DockOutlineFactory = plain.DockOutlineFactory;
+                Extender.PaneIndicatorFactory = plain.PaneIndicatorFactory;
+                Extender.PanelIndicatorFactory = plain.PanelIndicatorFactory;
+            }
+        }
+    }
+}
