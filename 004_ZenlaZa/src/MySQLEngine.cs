@@ -54,12 +54,12 @@ namespace ZenlaZa
                     // Trailing semicolons are stripped because each array item is sent as a single
                     // command.
                     string query = this._arrCmd[i].TrimEnd(";".ToCharArray());
-                    // Empty items are skipped; the emptiness test runs before the rich text
-                    // markers are removed, unlike the Oracle engine.
-                    if (query != string.Empty)
+                    //Remove Rich Text Content
+                    query = query.Replace(@"\par", "").Replace(@"\cf0", "").Replace(@"\cf3", "");
+                    // Items left empty or blank once the markers are removed are skipped, since the
+                    // server refuses a blank command.
+                    if (query.Trim() != string.Empty)
                     {
-                        //Remove Rich Text Content
-                        query = query.Replace(@"\par", "").Replace(@"\cf0", "").Replace(@"\cf3", "");
                         cmd.CommandText = query;
                         cmd.ExecuteNonQuery();
                     }

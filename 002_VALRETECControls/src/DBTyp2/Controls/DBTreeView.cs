@@ -93,6 +93,8 @@ namespace DBTyp2.Controls
 		{
 			// Split Node path
 			string[] Nodes = sNodePath.Split(sPathSeparator.ToCharArray());
+			// The whole path as FullPath writes it, with the tree's own separator.
+			sNodePath = string.Join(this.PathSeparator, Nodes);
 			
 			// Get lenght of node paths
 			int iLenght = Nodes.Length;

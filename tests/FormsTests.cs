@@ -1,0 +1,252 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Clearly;
+using Common;
+using CristiPotlog.Controls;
+using DBTyp2.Controls;
+using LorbeNia.DBTyp.Forms;
+using MideNor;
+using VALRETECControls;
+using VALRETECFactory;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Tests
+{
+    /// <summary>
+    /// Drives forms from code under Xvfb: modal dialogs are answered by responders as they open.
+    /// </summary>
+    internal static class Ui
+    {
+        internal static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true)[0];
+        }
+
+        internal static void Click(Control root, string name)
+        {
+            Find<Button>(root, name).PerformClick();
+            Application.DoEvents();
+        }
+
+        internal static void WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
+        }
+
+        /// <summary>
+        /// Runs act while a timer offers every newly opened form to the responders; the first that
+        /// returns true has answered it.
+        /// </summary>
+        internal static void Answering(Action act, params Func<Form, bool>[] responders)
+        {
+            HashSet<Form> answered = new HashSet<Form>();
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                        if (form.Visible && !answered.Contains(form) && responders.Any(r => r(form)))
+                            answered.Add(form);
+                };
+                timer.Start();
+                act();
+            }
+        }
+    }
+
+    public class FormsTests
+    {
+        [Fact]
+        public void WizardComparesAndSynchronizesTwoMySqlDatabases()
+        {
+            MariaDb.Create("dbtyp_wiz_src", ReaderTests.ShopSchema);
+            DBConnectionInfo dst = MariaDb.Create("dbtyp_wiz_dst", "CREATE TABLE customer (id INT NOT NULL PRIMARY KEY, name VARCHAR(10) NOT NULL);");
+            Queue<string> databases = new Queue<string>(new[] { "dbtyp_wiz_src", "dbtyp_wiz_dst" });
+            string script = null;
+            Func<Form, bool> serverType = f =>
+            {
+                if (!(f is dlgNewConnection)) return false;
+                Ui.Find<ComboBox>(f, "cmbServerType").SelectedItem = DBServerType.MySql;
+                Ui.Click(f, "btnOK");
+                return true;
+            };
+            Func<Form, bool> properties = f =>
+            {
+                if (f.Name != "dlgConnectionProperties") return false;
+                Ui.Find<TextBox>(f, "txtServer").Text = "127.0.0.1";
+                Ui.Find<TextBox>(f, "txtDatabase").Text = databases.Dequeue();
+                Ui.Find<TextBox>(f, "txtUser").Text = Ui.Find<TextBox>(f, "txtPassword").Text = "dbtyp";
+                Ui.Click(f, "btnOK");
+                return true;
+            };
+            Func<Form, bool> viewScript = f =>
+            {
+                if (!(f is dlgWizViewScript)) return false;
+                script = Ui.Find<SQLTextBox>(f, "txtScript").Text;
+                f.Close();
+                return true;
+            };
+
+            using (dlgWiz wiz = new dlgWiz())
+            {
+                wiz.Show();
+                Application.DoEvents();
+                Wizard wizard = Ui.Find<Wizard>(wiz, "wizardSchemaSync");
+                Ui.Click(wizard, "btnNext");
+                Assert.False(wizard.NextEnabled);
+                Ui.Answering(() => { Ui.Click(wiz, "btnServer1"); Ui.Click(wiz, "btnServer2"); }, serverType, properties);
+                Assert.Equal("dbtyp_wiz_dst", Ui.Find<Label>(wiz, "lblDB2").Text);
+                Assert.True(wizard.NextEnabled);
+                Ui.Click(wizard, "btnNext");
+                Ui.Find<CheckBox>(wiz, "cbStoredProcedures").Checked = Ui.Find<CheckBox>(wiz, "cbFunctions").Checked = false;
+                Ui.Click(wizard, "btnNext");
+                Ui.WaitFor(() => wizard.NextEnabled);
+                Assert.Equal("Comparing finished", Ui.Find<Label>(wiz, "lblComparing").Text);
+                Ui.Click(wizard, "btnNext");
+                Assert.Equal("dbtyp_wiz_src", Ui.Find<Label>(wiz, "lblSourceDB").Text);
+                Ui.Answering(() => Ui.Click(wiz, "btnViewScript"), viewScript);
+                Assert.Contains("CREATE TABLE `orders` (", script);
+                Assert.DoesNotContain(@"\par", script);
+                Ui.Click(wizard, "btnNext");
+                Ui.WaitFor(() => Ui.Find<Label>(wiz, "lblSyncMessage").Text == "Synchronization finished");
+                Ui.Click(wizard, "btnNext");
+                Ui.Click(wizard, "btnCancel");
+                Assert.Equal(DialogResult.OK, wiz.DialogResult);
+            }
+            Assert.Equal("big_orders,customer,orders", MariaDb.Scalar(dst, "SELECT GROUP_CONCAT(TABLE_NAME ORDER BY TABLE_NAME) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()"));
+            Assert.Equal("varchar(40)", MariaDb.Scalar(dst, "SELECT COLUMN_TYPE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'customer' AND COLUMN_NAME = 'name'"));
+            Assert.Equal("ix_orders_total", MariaDb.Scalar(dst, "SELECT GROUP_CONCAT(DISTINCT INDEX_NAME) FROM information_schema.STATISTICS WHERE TABLE_SCHEMA = DATABASE() AND INDEX_NAME = 'ix_orders_total'"));
+        }
+
+        static bool Checked(string name)
+        {
+            using (dlgOptions options = new dlgOptions())
+            {
+                options.Show();
+                Application.DoEvents();
+                return Ui.Find<CheckBox>(options, name).Checked;
+            }
+        }
+
+        [Fact]
+        public void OptionsDialogSavesAndRestoresTheSettings()
+        {
+            bool triggers = Checked("cbEmptyBodyTriggers");
+            bool views = Checked("cbEmptyBodyViews");
+            try
+            {
+                using (dlgOptions options = new dlgOptions())
+                {
+                    options.Show();
+                    Application.DoEvents();
+                    Ui.Find<CheckBox>(options, "cbEmptyBodyTriggers").Checked = !triggers;
+                    Ui.Click(options, "btnApply");
+                    Ui.Find<CheckBox>(options, "cbEmptyBodyViews").Checked = !views;
+                    Ui.Click(options, "btnOk");
+                }
+                Assert.Equal(!triggers, Checked("cbEmptyBodyTriggers"));
+                Assert.Equal(!views, Checked("cbEmptyBodyViews"));
+                Assert.Equal(!views, CommonSettings.Default.SchemaEmptyBodyViews);
+
+                using (dlgOptions options = new dlgOptions())
+                {
+                    options.Show();
+                    Application.DoEvents();
+                    Ui.Answering(() => Ui.Click(options, "btnRestore"), f =>
+                    {
+                        Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                        if (f is dlgOptions || ok == null) return false;
+                        ok.PerformClick();
+                        return true;
+                    });
+                }
+                Assert.Equal(triggers, Checked("cbEmptyBodyTriggers"));
+                Assert.Equal(views, Checked("cbEmptyBodyViews"));
+            }
+            finally
+            {
+                CommonSettings.Default.Reset();
+            }
+        }
+
+        [Fact]
+        public void FillTreeShowsComparedSchemasByStateAndDependencies()
+        {
+            SchemaFactory factory = new SchemaFactory();
+            DatabaseSchema src = factory.GetDatabaseSchema(MariaDb.Create("dbtyp_tree_src", SchemaCompareTests.Source));
+            DatabaseSchema dst = factory.GetDatabaseSchema(MariaDb.Create("dbtyp_tree_dst", SchemaCompareTests.Target));
+            foreach (DatabaseSchema db in new[] { src, dst })
+            {
+                db.CompareTables = db.CompareViews = db.CompareIndexes = true;
+                db.Initialize();
+            }
+            src.CompareTo(dst);
+            TreeView tree = new TreeView();
+            GUIHelper.FillTree(tree, src, true, new ViewFilter(true, true, true), true, ScriptMode.MYSQL2MYSQL);
+            Assert.Equal(new[] { "Tables", "Views", "Stored Procedures", "Functions", "Triggers" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            TreeNode orders = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "orders");
+            TreeNode customer = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "customer");
+            Assert.Equal(Color.Red, orders.ForeColor);
+            Assert.Equal(Color.Blue, customer.ForeColor);
+            Assert.Same(src.Tables.Single(t => t.Name == "orders"), orders.Tag);
+            Assert.Contains(orders.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()), n => n.Text == "fk_orders_customer");
+            Assert.Equal("big_orders", tree.Nodes[1].Nodes[0].Text);
+
+            DependencyLookup dep = new DependencyLookup();
+            dep.Tables.Add(new Table("orders"));
+            dep.Function.Add(new Function("order_count"));
+            GUIHelper.FillTree(tree, dep);
+            Assert.False(tree.CheckBoxes);
+            Assert.Equal(6, tree.Nodes.Count);
+            Assert.Equal("orders", tree.Nodes[0].Nodes[0].Text);
+            Assert.Equal("order_count", tree.Nodes[3].Nodes[0].Text);
+            Assert.Equal((int)Images.FunctionIcon, tree.Nodes[3].Nodes[0].ImageIndex);
+        }
+
+        [Fact]
+        public void ControlsFindByPathAndBrowseForObjects()
+        {
+            DBTreeView tree = new DBTreeView();
+            TreeNode tables = tree.Nodes.Add("Tables");
+            Table orders = new Table("orders");
+            tables.Nodes.Add("orders").Tag = orders;
+            tables.Nodes.Add("script").Tag = "SELECT 1";
+            Assert.Same(tables.Nodes[0], tree.GetNodeByPath("Tables" + tree.PathSeparator + "orders"));
+            Assert.Same(tables.Nodes[0], tree.GetNodeByPath("Tables|orders", "|"));
+            Assert.Null(tree.GetNodeByPath("Tables|missing", "|"));
+            Assert.Same(orders, tree.GetSQLTagByPath("Tables|orders", "|"));
+            Assert.Equal("SELECT 1", tree.GetSQLScriptByPath("Tables|script", "|"));
+
+            using (Form host = new Form())
+            {
+                ListBoxEx list = new ListBoxEx();
+                host.Controls.Add(list);
+                host.Show();
+                PListBox box = list.Controls.OfType<PListBox>().Single();
+                box.SelectedIndex = 2;
+                DBObjectType? asked = null;
+                Ui.Answering(() => box.btnBrowse.PerformClick(), f =>
+                {
+                    dlgDBObjectSelection dlg = f as dlgDBObjectSelection;
+                    if (dlg == null) return false;
+                    asked = dlg.ObjectType;
+                    dlg.Close();
+                    return true;
+                });
+                Assert.Equal(DBObjectType.PROCEDURES, asked);
+            }
+        }
+    }
+}
