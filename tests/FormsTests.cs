@@ -13,6 +13,7 @@ using MideNor;
 using VALRETECControls;
 using VALRETECFactory;
 using Xunit;
+using WeifenLuo.WinFormsUI.Docking;
 using Timer = System.Windows.Forms.Timer;
 
 namespace Tests
@@ -246,6 +247,54 @@ namespace Tests
                     return true;
                 });
                 Assert.Equal(DBObjectType.PROCEDURES, asked);
+            }
+        }
+            class SavingDocument : DBSchemaCompare
+        {
+            public int Saved;
+
+            public override void OnSave(object sender, EventArgs e)
+            {
+                Saved++;
+            }
+        }
+
+        [Fact]
+        public void MainWindowFollowsItsDocumentsAndOpensTheWizardAndOptions()
+        {
+            using (VALRETECMainForm main = new VALRETECMainForm())
+            {
+                main.Show();
+                Application.DoEvents();
+                ToolStrip toolStrip = Ui.Find<ToolStrip>(main, "toolStrip");
+                Assert.False(toolStrip.Items["btnSave"].Available);
+
+                SavingDocument doc = new SavingDocument();
+                doc.Show(main.DockPanel, DockState.Document);
+                doc.Activate();
+                Application.DoEvents();
+                Assert.Equal(1, main.ActiveDocumentsCount);
+                Assert.Equal(FormType.SchemaCompare, main.ActiveFormType);
+                Assert.True(toolStrip.Items["btnSave"].Available);
+                Assert.True(toolStrip.Items["btnCompare"].Available);
+                toolStrip.Items["btnSave"].PerformClick();
+                Assert.Equal(1, doc.Saved);
+
+                doc.Close();
+                Application.DoEvents();
+                Assert.False(toolStrip.Items["btnSave"].Available);
+
+                List<Type> opened = new List<Type>();
+                Func<Form, bool> close = f =>
+                {
+                    if (!(f is dlgWiz || f is dlgOptions)) return false;
+                    opened.Add(f.GetType());
+                    f.Close();
+                    return true;
+                };
+                Ui.Answering(() => toolStrip.Items["btnNewSchemaComparison"].PerformClick(), close);
+                Ui.Answering(() => toolStrip.Items["btnOptions"].PerformClick(), close);
+                Assert.Equal(new[] { typeof(dlgWiz), typeof(dlgOptions) }, opened);
             }
         }
     }

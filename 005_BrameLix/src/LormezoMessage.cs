@@ -22,6 +22,7 @@ namespace BrameLix
             this.BackColor = Color.FromArgb(0x01, 0x44, 0x71);
             txtMessage.Multiline = true;
             txtMessage.ReadOnly = true;
+            txtMessage.TabStop = false;
             txtMessage.BorderStyle = BorderStyle.None;
             txtMessage.BackColor = this.BackColor;
             txtMessage.ForeColor = Color.White;

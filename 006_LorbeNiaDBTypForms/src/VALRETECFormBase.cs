@@ -72,6 +72,7 @@ namespace LorbeNia.DBTyp.Forms
         {
             // All three view filter flags start set.
             this.viewFilter = new ViewFilter(true, true, true);
+            this.DocumentDeactivated += new DocumentDeactivatedEventHandler(Content_DocumentDeactivated);
         }
 
         /// <summary>
@@ -86,6 +87,9 @@ namespace LorbeNia.DBTyp.Forms
 
         private void DockManager_ActiveDocumentChanged(object sender, System.EventArgs e)
         {
+            // Another document became active: this one is deactivated.
+            if (DockPanel.ActiveDocument != this && DocumentDeactivated != null)
+                DocumentDeactivated(this, e);
         }
 
         /// <summary>
@@ -140,6 +144,11 @@ namespace LorbeNia.DBTyp.Forms
             // unchanged.
             if (_frmMain != null)
             {
+                // The active document takes the main window's Save until it is deactivated.
+                _frmMain.Save -= new VALRETECMainForm.SaveEventHandler(OnSave);
+                _frmMain.Save += new VALRETECMainForm.SaveEventHandler(OnSave);
+                DockPanel.ActiveDocumentChanged -= new EventHandler(DockManager_ActiveDocumentChanged);
+                DockPanel.ActiveDocumentChanged += new EventHandler(DockManager_ActiveDocumentChanged);
                 if(dbDataCompare != null)
                 {
                     _frmMain.UpdateCommandState(_formState, FormType.DataCompare);

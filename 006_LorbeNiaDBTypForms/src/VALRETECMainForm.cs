@@ -34,6 +34,13 @@ namespace LorbeNia.DBTyp.Forms
             dockPanel.Dock = DockStyle.Fill;
             dockPanel.DocumentStyle = DocumentStyle.DockingWindow;
             dockPanel.Theme = new DockTheme();
+            // Docked documents are not top-level windows, so their activation is handed on to them
+            // here, as the docking library does for its floating windows.
+            dockPanel.ActiveDocumentChanged += delegate
+            {
+                if (dockPanel.ActiveDocument != null)
+                    dockPanel.ActiveDocument.OnActivated(EventArgs.Empty);
+            };
             toolStrip.Name = "toolStrip";
             btnNewSchemaComparison.Name = "btnNewSchemaComparison";
             btnOptions.Name = "btnOptions";
