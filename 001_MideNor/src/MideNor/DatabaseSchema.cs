@@ -1330,8 +1330,8 @@ namespace MideNor
       _mode = GetComparedMode(this.ServerType, dbCompareTo.ServerType);
       _invertMode = GetComparedMode(dbCompareTo.ServerType, this.ServerType);
 
-      // Cross-server pairs match rows while ignoring the schema part of their keys, because
-      // default schema names differ between servers.
+      // Cross-database pairs match rows while ignoring the schema part of their keys, because
+      // default schema names differ between servers, and a MySQL schema is its database.
       bool crossDB = CheckIsCrossDatabase(_mode);
 
       //ZKONTROLUJEM, CI V CIELOVEJ DBKE EXISTUJU TABULKY, PRIPADNE, CI MAJU STEJNE STRUKTURU
@@ -1368,7 +1368,7 @@ namespace MideNor
             DataRow drtSource = _ds.Tables[i].Rows[j];
 
             for (int k = 0; k < iPKLength; k++) {
-              // In a cross-server compare, every key column named *_SCHEMA takes the first target
+              // In a cross-database compare, every key column named *_SCHEMA takes the first target
               // row's value. For example, the key (dbo, Orders) becomes (public, Orders) when the
               // target's first row has schema public.
               if (crossDB && dc[k].ColumnName.IndexOf("_SCHEMA") > -1) {
@@ -1754,7 +1754,7 @@ namespace MideNor
       {                
         if(CheckIsCrossDatabase(_mode))
         {
-            // In cross-server modes, fields whose name contains "_SCHEMA" after the first
+            // In cross-database modes, fields whose name contains "_SCHEMA" after the first
             // character are skipped. The provisional Equals mark is overwritten if a later field
             // differs.
             if(drSource.Table.Columns[i].ColumnName.IndexOf("_SCHEMA") > 0)
