@@ -44,7 +44,7 @@ namespace ZenlaZa
                 var cmd = new OracleCommand();
                 cmd.Connection = cn;
 
-                // Unlike the MySQL engine, the rich text markers are stripped before the emptiness
+                // As in the MySQL engine, the rich text markers are stripped before the emptiness
                 // test, so an item holding only markers is skipped.
                 for (int i = 0; i < this._arrCmd.Count(); i++)
                 {
