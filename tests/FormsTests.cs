@@ -274,7 +274,6 @@ namespace Tests
                 doc.Activate();
                 Application.DoEvents();
                 Assert.Equal(1, main.ActiveDocumentsCount);
-                Assert.Equal(FormType.SchemaCompare, main.ActiveFormType);
                 Assert.True(toolStrip.Items["btnSave"].Available);
                 Assert.True(toolStrip.Items["btnCompare"].Available);
                 toolStrip.Items["btnSave"].PerformClick();

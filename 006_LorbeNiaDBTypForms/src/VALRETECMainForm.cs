@@ -23,7 +23,6 @@ namespace LorbeNia.DBTyp.Forms
         private readonly ToolStripButton btnSave = new ToolStripButton("Save");
         private readonly ToolStripButton btnCompare = new ToolStripButton("Compare");
         private readonly ToolStripButton btnSync = new ToolStripButton("Synchronize");
-        private FormType _activeFormType;
 
         public VALRETECMainForm()
         {
@@ -68,14 +67,6 @@ namespace LorbeNia.DBTyp.Forms
             get { return dockPanel.DocumentsCount; }
         }
 
-        /// <summary>
-        /// The kind of the document whose state the commands last followed.
-        /// </summary>
-        public FormType ActiveFormType
-        {
-            get { return _activeFormType; }
-        }
-
         private VALRETECFormBase ActiveDocument
         {
             get { return dockPanel.ActiveDocument as VALRETECFormBase; }
@@ -87,7 +78,6 @@ namespace LorbeNia.DBTyp.Forms
         /// </summary>
         public void UpdateCommandState(FormState state, FormType type)
         {
-            _activeFormType = type;
             bool comparison = type == FormType.SchemaCompare || type == FormType.DataCompare;
             btnSave.Available = true;
             btnCompare.Available = comparison;
