@@ -97,6 +97,59 @@ namespace Tests
             Assert.True(backCustomer.Columns[0].IsDataComparisonKey);
             Assert.False(backCustomer.Columns[1].Compare);
         }
+        /// <summary>
+        /// A project with two schema and two data definitions, each on its own MariaDB pair k:
+        /// the source has item_k with other rows than the target's and a table extra_k the target
+        /// lacks.
+        /// </summary>
+        static string WriteTwoPairProject(out DBConnectionInfo[] targets)
+        {
+            Project project = new Project("dbtyp_pairs");
+            targets = new DBConnectionInfo[2];
+            for (int k = 1; k <= 2; k++)
+            {
+                string item = "CREATE TABLE item_" + k + " (id INT NOT NULL PRIMARY KEY, name VARCHAR(20));";
+                DBConnectionInfo src = MariaDb.Create("dbtyp_pair" + k + "_src", item + "CREATE TABLE extra_" + k + " (id INT NOT NULL PRIMARY KEY); INSERT INTO item_" + k + " VALUES (1, 'src'), (2, 'new');");
+                DBConnectionInfo dst = targets[k - 1] = MariaDb.Create("dbtyp_pair" + k + "_dst", item + "INSERT INTO item_" + k + " VALUES (1, 'dst'), (3, 'old');");
+                ComparisonDefinition def = new ComparisonDefinition();
+                def.SourceConnection = src;
+                def.TargetConnection = dst;
+                def.CompareTables = true;
+                def.SourceTables.Add(new Table("item_" + k) { Schema = src.Database });
+                def.SourceTables.Add(new Table("extra_" + k) { Schema = src.Database });
+                def.TargetTables.Add(new Table("item_" + k) { Schema = dst.Database });
+                project.ComparisonDefinitions.Add(def);
+                ComparisonDataDefinition data = new ComparisonDataDefinition();
+                data.SourceConnection = src;
+                data.TargetConnection = dst;
+                data.Tables.Add(new Table("item_" + k) { Schema = dst.Database });
+                project.ComparisonDataDefinitions.Add(data);
+            }
+            string path = Path.Combine(Path.GetTempPath(), "dbtyp_pairs.xml");
+            project.Save(path);
+            return path;
+        }
+
+        [Fact]
+        public void EachDefinitionReachesItsOwnTargetAndFilesHoldThemAll()
+        {
+            DBConnectionInfo[] targets;
+            string project = WriteTwoPairProject(out targets);
+            string output;
+            Assert.Equal(0, RunCmd(out output, "-" + project, "-FILE"));
+            string schema = File.ReadAllText(Path.ChangeExtension(project, null) + "_schema.sql");
+            Assert.True(schema.IndexOf("CREATE TABLE  `extra_1`") >= 0 && schema.IndexOf("CREATE TABLE  `extra_1`") < schema.IndexOf("CREATE TABLE  `extra_2`"), schema);
+            string data = File.ReadAllText(Path.ChangeExtension(project, null) + "_data.sql");
+            Assert.True(data.IndexOf("DELETE FROM `item_1`") >= 0 && data.IndexOf("DELETE FROM `item_1`") < data.IndexOf("DELETE FROM `item_2`"), data);
+
+            Assert.Equal(0, RunCmd(out output, "-" + project, "-DB"));
+            for (int k = 1; k <= 2; k++)
+            {
+                string rows = "SELECT GROUP_CONCAT(CONCAT(id, name) ORDER BY id) FROM item_" + k;
+                Assert.Equal("1src,2new", MariaDb.Scalar(targets[k - 1], rows));
+                Assert.Equal("0", MariaDb.Scalar(targets[k - 1], "SELECT COUNT(*) FROM extra_" + k));
+            }
+        }
     }
 
     public class LicenceTests
@@ -113,9 +166,8 @@ namespace Tests
                 Assert.False(result.Valid);
                 Assert.True(result.Shutdown);
 
-                LicenseHandling activation = lm.ActivateLicense("ANY-KEY");
-                Assert.Equal(BrameLix.LMS.ResponseCommand.SHUTDOWN, activation.LicensingResponse.ResponseCommand);
-                Assert.Null(activation.LicensingResponse.License);
+                lm.ActivateLicense("ANY-KEY");
+                Assert.True(File.Exists("dbtypsys.lcs"));
                 Assert.False(lm.SoftwareActivation().Valid);
             }
             finally

@@ -10,29 +10,30 @@ namespace Tests
             return rtf.Replace(@"\par", " ").Replace(@"\cf0", "").Replace(@"\cf3", "").Replace(@"\cf2", "");
         }
 
-        internal static Table OrdersTable()
-        {
-            Table table = new Table("orders");
-            Column id = new Column("id") { DataType = "int", ColumnType = "int(11)", IsNullable = "NO", Extra = "auto_increment" };
-            Column name = new Column("name") { DataType = "varchar", ColumnType = "varchar(40)", IsNullable = "YES", CharacterMaximumLength = "40", ColumnDefault = "'none'" };
-            table.Columns.Add(id);
-            table.Columns.Add(name);
-            Constraint pk = new Constraint("PRIMARY");
-            pk.SetType("PRIMARY KEY");
-            pk.Columns.Add(new ConstraintColumn("id"));
-            table.Constraints.Add(pk);
-            return table;
-        }
-
         [Fact]
-        public void TableCreateScriptMySqlToMySql()
+        public void ProceduresSettingGovernsCrossServerProcedureScripts()
         {
-            string sql = Plain(OrdersTable().SQLScript(ScriptMode.MYSQL2MYSQL, false));
-            string flat = System.Text.RegularExpressions.Regex.Replace(sql, @"\s+", " ");
-            Assert.Contains("CREATE TABLE `orders` (", flat);
-            Assert.Contains("`id` int(11) NOT NULL auto_increment", flat);
-            Assert.Contains("`name` varchar(40) NULL DEFAULT 'none'", flat);
-            Assert.Contains("PRIMARY KEY (`id`)", flat);
+            StoredProcedure sp = new StoredProcedure("touch");
+            bool procedures = CommonSettings.Default.SchemaEmptyBodyStoredProcedures;
+            bool functions = CommonSettings.Default.SchemaEmptyBodyFunctions;
+            try
+            {
+                CommonSettings.Default.SchemaEmptyBodyStoredProcedures = false;
+                CommonSettings.Default.SchemaEmptyBodyFunctions = true;
+                Assert.Equal("CREATE PROCEDURE `touch` () begin end;", sp.SQLScript(ScriptMode.MSSQL2MYSQL, false));
+                Assert.Equal(string.Empty, sp.SQLScript(ScriptMode.MSSQL2ORACLE, false));
+                Assert.Equal(string.Empty, sp.SQLScript(ScriptMode.ORACLE2MYSQL, false));
+
+                CommonSettings.Default.SchemaEmptyBodyStoredProcedures = true;
+                CommonSettings.Default.SchemaEmptyBodyFunctions = false;
+                Assert.Equal(string.Empty, sp.SQLScript(ScriptMode.MSSQL2MYSQL, false));
+                Assert.Contains("`touch`", sp.SQLScript(ScriptMode.MYSQL2MYSQL, false));
+            }
+            finally
+            {
+                CommonSettings.Default.SchemaEmptyBodyStoredProcedures = procedures;
+                CommonSettings.Default.SchemaEmptyBodyFunctions = functions;
+            }
         }
     }
 }

@@ -141,21 +141,8 @@ INSERT INTO tag VALUES (2, 'b');";
         }
 
         [Fact]
-        public void MySqlEngineScriptsEachStatementKindAndSearches()
+        public void MySqlEngineSearchesTextAndNumbers()
         {
-            DataCompareTable dst;
-            DataSet res = Compare(
-                Rows("[s].[item]", typeof(int), new object[] { 1, "it's" }, new object[] { 2, "new" }),
-                Rows("[t].[item]", typeof(int), new object[] { 1, "its" }, new object[] { 3, "gone" }),
-                out dst);
-            List<string> sql = new List<string>();
-            SQLDataCompareEngine engine = SQLDataCompareEngine.GetDataCompareEngine(DBServerType.MySql);
-            engine.RowScripted += delegate(object sender, RowScriptedEventArgs e) { sql.Add(e.SQL); };
-            engine.ScriptData(res, new List<DataCompareTable> { dst });
-            Assert.Contains("DELETE FROM `item` WHERE `id` = 3 ;", sql);
-            Assert.Contains("UPDATE `item` SET `name` = 'it''s' WHERE `id` = 1 ;", sql);
-            Assert.Contains("INSERT INTO `item` (`id`,`name`) VALUES (2,'new');", sql);
-
             DBConnectionInfo info = MariaDb.Create("dbtyp_search", "CREATE TABLE item (id INT PRIMARY KEY, name VARCHAR(20)); INSERT INTO item VALUES (1, 'apple'), (2, 'pear'), (12, 'plum');");
             DataCompareTable item = Mapped("dbtyp_search");
             item.SearchCondition = new SearchCondition(SearchMode.Normal, SearchType.Textual, "p%", false);

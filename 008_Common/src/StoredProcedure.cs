@@ -97,7 +97,8 @@ namespace Common
 
         /// <summary>
         /// Cross-engine bodies cannot be translated: those modes give a stub with an empty body,
-        /// or nothing when SchemaEmptyBodyFunctions is set.
+        /// or nothing when SchemaEmptyBodyStoredProcedures is set. The cross pairs with Oracle give
+        /// nothing, as Function's do.
         /// </summary>
         public string SQLCreate(ScriptMode mode)
         {
@@ -107,7 +108,7 @@ namespace Common
                 case ScriptMode.MYSQL2MYSQL: return SQLCreateMYSQL2MYSQL();
                 case ScriptMode.ORACLE2ORACLE: return SQLCreateORACLE2ORACLE();
             }
-            if (CommonSettings.Default.SchemaEmptyBodyFunctions)
+            if (CommonSettings.Default.SchemaEmptyBodyStoredProcedures)
                 return string.Empty;
             switch (mode)
             {
@@ -173,32 +174,27 @@ namespace Common
 
         public string SQLCreateMSSQL2ORACLE()
         {
-            return SQLCreateEmptyOracle();
+            return string.Empty;
         }
 
         public string SQLCreateMYSQL2ORACLE()
         {
-            return SQLCreateEmptyOracle();
+            return string.Empty;
         }
 
         public string SQLCreateORACLE2MSSQL()
         {
-            return SQLCreateMYSQL2MSSQL();
+            return string.Empty;
         }
 
         public string SQLCreateORACLE2MYSQL()
         {
-            return SQLCreateMSSQL2MYSQL();
+            return string.Empty;
         }
 
         public string SQLCreateORACLE2ORACLE()
         {
             return @"\cf3CREATE OR REPLACE  \cf0 " + Definition + @"\par";
-        }
-
-        private string SQLCreateEmptyOracle()
-        {
-            return @"\cf3CREATE OR REPLACE PROCEDURE \cf0 """ + Name + @""" AS BEGIN NULL; END;\par";
         }
 
         public string SQLAlterMSSQL2MSSQL() { return SQLAlter(ScriptMode.MSSQL2MSSQL); }

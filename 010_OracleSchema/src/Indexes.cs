@@ -11,7 +11,7 @@ namespace OracleSchema
 	/// </summary>
 	public class Indexes : MideNor.Indexes
 	{
-		protected string _sql = @"SELECT T.TABLESPACE_NAME AS TABLE_SCHEMA, I.TABLE_NAME, I.INDEX_NAME, I.INDEX_TYPE, 
+		protected string _sql = @"SELECT I.TABLE_OWNER AS TABLE_SCHEMA, I.TABLE_NAME, I.INDEX_NAME, I.INDEX_TYPE, 
  CASE UNIQUENESS
     WHEN 'UNIQUE' THEN 1
     ELSE 0
@@ -20,7 +20,7 @@ namespace OracleSchema
     WHEN 'UNIQUE' THEN 1
     ELSE 0
   END AS IS_UNIQUE_CONSTRAINT, 2 AS COMPARED
-FROM USER_INDEXES I INNER JOIN USER_TABLES T ON I.TABLE_NAME = T.TABLE_NAME";
+FROM USER_INDEXES I";
 
 		public Indexes(DBConnectionInfo connectionInfo) : base(connectionInfo)
 		{

@@ -22,10 +22,15 @@ namespace DBTYPCmd
         Log _log = null;
         string _command = null;
         /// <summary>
-        /// Data scripts collect here across all data definitions of the project, so each later
-        /// comparison resends or rewrites the earlier scripts as well.
+        /// Data scripts collect here across the data definitions of the project: -FILE writes all
+        /// of them, in order, into one file, while -DB runs each definition's scripts on its own
+        /// target and clears them.
         /// </summary>
         List<string> _syncDataCommands = null;
+        /// <summary>
+        /// Schema scripts of every definition, in order, for the one -FILE schema file.
+        /// </summary>
+        List<string> _syncSchemaCommands = null;
         #endregion
 
         public ProjectHandler(string projectPath, string command)
@@ -33,6 +38,7 @@ namespace DBTYPCmd
             _projectPath = projectPath;
             _command = command;
             _syncDataCommands = new List<string>();
+            _syncSchemaCommands = new List<string>();
         }
 
         public void Execute()
@@ -212,7 +218,8 @@ namespace DBTYPCmd
         private void SyncSchema2File(DatabaseSchema dbSource, DatabaseSchema dbTarget)
         {
             // The output goes beside the project file, e.g. "C:\p\x.xml" gives
-            // "C:\p\x_schema.sql"; an existing file is overwritten.
+            // "C:\p\x_schema.sql"; an existing file is overwritten with the scripts of every
+            // definition so far.
             string schemaFileName = Path.GetDirectoryName(_projectPath);
             string _filename = Path.GetFileNameWithoutExtension(_projectPath) + "_schema.sql";
             schemaFileName = Path.Combine(schemaFileName,_filename);
@@ -220,7 +227,8 @@ namespace DBTYPCmd
             try
             {
                 if (dbSource.SyncCmd != null)
-                    content = String.Join(Environment.NewLine, dbSource.SyncCmd.ToArray());
+                    _syncSchemaCommands.AddRange(dbSource.SyncCmd);
+                content = String.Join(Environment.NewLine, _syncSchemaCommands.ToArray());
                 // The scripts carry RTF markup: \par becomes a line break and the \cf0 to \cf3
                 // colour tags are dropped, so the file holds plain SQL.
                 content = content.Replace("\\par", Environment.NewLine);
@@ -450,6 +458,7 @@ namespace DBTYPCmd
             catch (Exception ex)
             {
             }
+            _syncDataCommands.Clear();
         }
 
         /// <summary>
