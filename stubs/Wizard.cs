@@ -134,11 +134,6 @@ namespace CristiPotlog.Controls
 
         public Image WelcomeImage { get; set; }
 
-        public int SelectedIndex
-        {
-            get { return _selectedIndex; }
-        }
-
         public bool NextEnabled
         {
             get { return btnNext.Enabled; }

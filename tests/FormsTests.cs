@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -72,7 +73,7 @@ namespace Tests
         [Fact]
         public void WizardComparesAndSynchronizesTwoMySqlDatabases()
         {
-            MariaDb.Create("dbtyp_wiz_src", ReaderTests.ShopSchema);
+            MariaDb.Create("dbtyp_wiz_src", SchemaCompareTests.Source);
             DBConnectionInfo dst = MariaDb.Create("dbtyp_wiz_dst", "CREATE TABLE customer (id INT NOT NULL PRIMARY KEY, name VARCHAR(10) NOT NULL);");
             Queue<string> databases = new Queue<string>(new[] { "dbtyp_wiz_src", "dbtyp_wiz_dst" });
             string script = null;
@@ -111,7 +112,6 @@ namespace Tests
                 Assert.Equal("dbtyp_wiz_dst", Ui.Find<Label>(wiz, "lblDB2").Text);
                 Assert.True(wizard.NextEnabled);
                 Ui.Click(wizard, "btnNext");
-                Ui.Find<CheckBox>(wiz, "cbStoredProcedures").Checked = Ui.Find<CheckBox>(wiz, "cbFunctions").Checked = false;
                 Ui.Click(wizard, "btnNext");
                 Ui.WaitFor(() => wizard.NextEnabled);
                 Assert.Equal("Comparing finished", Ui.Find<Label>(wiz, "lblComparing").Text);
@@ -129,6 +129,44 @@ namespace Tests
             Assert.Equal("big_orders,customer,orders", MariaDb.Scalar(dst, "SELECT GROUP_CONCAT(TABLE_NAME ORDER BY TABLE_NAME) FROM information_schema.TABLES WHERE TABLE_SCHEMA = DATABASE()"));
             Assert.Equal("varchar(40)", MariaDb.Scalar(dst, "SELECT COLUMN_TYPE FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = 'customer' AND COLUMN_NAME = 'name'"));
             Assert.Equal("ix_orders_total", MariaDb.Scalar(dst, "SELECT GROUP_CONCAT(DISTINCT INDEX_NAME) FROM information_schema.STATISTICS WHERE TABLE_SCHEMA = DATABASE() AND INDEX_NAME = 'ix_orders_total'"));
+            Assert.Equal("order_count,touch_customer", MariaDb.Scalar(dst, "SELECT GROUP_CONCAT(ROUTINE_NAME ORDER BY ROUTINE_NAME) FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = DATABASE()"));
+            Assert.Equal("fk_orders_customer", MariaDb.Scalar(dst, "SELECT CONSTRAINT_NAME FROM information_schema.REFERENTIAL_CONSTRAINTS WHERE CONSTRAINT_SCHEMA = DATABASE()"));
+        }
+
+        [Fact]
+        public void ConnectionDialogShowsTheDriversRefusalAndStaysOpen()
+        {
+            MariaDb.Create("dbtyp_conn", null);
+            List<string> boxes = new List<string>();
+            string[] passwords = { "wrong", "dbtyp" };
+            int tries = 0;
+            using (dlgNewConnection dlg = new dlgNewConnection())
+            {
+                Ui.Find<ComboBox>(dlg, "cmbServerType").SelectedItem = DBServerType.MySql;
+                DialogResult result = DialogResult.None;
+                // The properties dialog is answered again once the refusal's message box is closed.
+                Ui.Answering(() => result = dlg.ShowConnectionPropertiesDialog(), f =>
+                {
+                    if (f.Name != "dlgConnectionProperties" || boxes.Count < tries) return false;
+                    Ui.Find<TextBox>(f, "txtServer").Text = "127.0.0.1";
+                    Ui.Find<TextBox>(f, "txtDatabase").Text = "dbtyp_conn";
+                    Ui.Find<TextBox>(f, "txtUser").Text = "dbtyp";
+                    Ui.Find<TextBox>(f, "txtPassword").Text = passwords[tries++];
+                    f.BeginInvoke((Action)delegate { Ui.Click(f, "btnOK"); });
+                    return tries == passwords.Length;
+                }, f =>
+                {
+                    Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (f.Name == "dlgConnectionProperties" || ok == null) return false;
+                    boxes.Add(f.Text);
+                    ok.PerformClick();
+                    return true;
+                });
+                Assert.Equal(new[] { "MySql connection properties" }, boxes);
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Contains("Password=dbtyp;", dlg.ConnectionInfo.connectionString);
+            }
+            Assert.Contains("Access denied", SchemaFactory.CanConnect(new DBConnectionInfo(DBServerType.MySql, MariaDb.Server.Replace("Password=dbtyp", "Password=wrong"))));
         }
 
         static bool Checked(string name)
@@ -142,58 +180,62 @@ namespace Tests
         }
 
         [Fact]
-        public void OptionsDialogSavesAndRestoresTheSettings()
+        public void OptionsDialogSavesAndRestoresTheDefaults()
         {
-            bool triggers = Checked("cbEmptyBodyTriggers");
-            bool views = Checked("cbEmptyBodyViews");
-            try
+            bool triggers = bool.Parse((string)CommonSettings.Default.Properties["SchemaEmptybodyTriggers"].DefaultValue);
+            bool views = bool.Parse((string)CommonSettings.Default.Properties["SchemaEmptyBodyViews"].DefaultValue);
+            using (dlgOptions options = new dlgOptions())
             {
-                using (dlgOptions options = new dlgOptions())
-                {
-                    options.Show();
-                    Application.DoEvents();
-                    Ui.Find<CheckBox>(options, "cbEmptyBodyTriggers").Checked = !triggers;
-                    Ui.Click(options, "btnApply");
-                    Ui.Find<CheckBox>(options, "cbEmptyBodyViews").Checked = !views;
-                    Ui.Click(options, "btnOk");
-                }
-                Assert.Equal(!triggers, Checked("cbEmptyBodyTriggers"));
-                Assert.Equal(!views, Checked("cbEmptyBodyViews"));
-                Assert.Equal(!views, CommonSettings.Default.SchemaEmptyBodyViews);
+                options.Show();
+                Application.DoEvents();
+                Ui.Find<CheckBox>(options, "cbEmptyBodyTriggers").Checked = !triggers;
+                Ui.Click(options, "btnApply");
+                Ui.Find<CheckBox>(options, "cbEmptyBodyViews").Checked = !views;
+                Ui.Click(options, "btnOk");
+            }
+            Assert.Equal(!triggers, Checked("cbEmptyBodyTriggers"));
+            Assert.Equal(!views, Checked("cbEmptyBodyViews"));
 
-                using (dlgOptions options = new dlgOptions())
-                {
-                    options.Show();
-                    Application.DoEvents();
-                    Ui.Answering(() => Ui.Click(options, "btnRestore"), f =>
-                    {
-                        Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
-                        if (f is dlgOptions || ok == null) return false;
-                        ok.PerformClick();
-                        return true;
-                    });
-                }
-                Assert.Equal(triggers, Checked("cbEmptyBodyTriggers"));
-                Assert.Equal(views, Checked("cbEmptyBodyViews"));
-            }
-            finally
+            using (dlgOptions options = new dlgOptions())
             {
-                CommonSettings.Default.Reset();
+                options.Show();
+                Application.DoEvents();
+                Ui.Answering(() => Ui.Click(options, "btnRestore"), f =>
+                {
+                    Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                    if (f is dlgOptions || ok == null) return false;
+                    ok.PerformClick();
+                    return true;
+                });
+                Ui.Click(options, "btnCancel");
             }
+            CommonSettings fresh = new CommonSettings();
+            Assert.Equal(triggers, fresh.SchemaEmptybodyTriggers);
+            Assert.Equal(views, fresh.SchemaEmptyBodyViews);
         }
 
-        [Fact]
-        public void FillTreeShowsComparedSchemasByStateAndDependencies()
+        /// <summary>
+        /// The source and target schemas of the schema comparison tests, read and compared.
+        /// </summary>
+        static DatabaseSchema Compared(string name, out DatabaseSchema dst)
         {
             SchemaFactory factory = new SchemaFactory();
-            DatabaseSchema src = factory.GetDatabaseSchema(MariaDb.Create("dbtyp_tree_src", SchemaCompareTests.Source));
-            DatabaseSchema dst = factory.GetDatabaseSchema(MariaDb.Create("dbtyp_tree_dst", SchemaCompareTests.Target));
+            DatabaseSchema src = factory.GetDatabaseSchema(MariaDb.Create(name + "_src", SchemaCompareTests.Source));
+            dst = factory.GetDatabaseSchema(MariaDb.Create(name + "_dst", SchemaCompareTests.Target));
             foreach (DatabaseSchema db in new[] { src, dst })
             {
                 db.CompareTables = db.CompareViews = db.CompareIndexes = true;
                 db.Initialize();
             }
             src.CompareTo(dst);
+            return src;
+        }
+
+        [Fact]
+        public void FillTreeShowsComparedSchemasByStateAndDependencies()
+        {
+            DatabaseSchema dst;
+            DatabaseSchema src = Compared("dbtyp_tree", out dst);
             TreeView tree = new TreeView();
             GUIHelper.FillTree(tree, src, true, new ViewFilter(true, true, true), true, ScriptMode.MYSQL2MYSQL);
             Assert.Equal(new[] { "Tables", "Views", "Stored Procedures", "Functions", "Triggers" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
@@ -249,19 +291,13 @@ namespace Tests
                 Assert.Equal(DBObjectType.PROCEDURES, asked);
             }
         }
-            class SavingDocument : DBSchemaCompare
-        {
-            public int Saved;
-
-            public override void OnSave(object sender, EventArgs e)
-            {
-                Saved++;
-            }
-        }
-
         [Fact]
-        public void MainWindowFollowsItsDocumentsAndOpensTheWizardAndOptions()
+        public void MainWindowShowsTheSchemaComparisonSavesItsScriptAndOpensTheWizardAndOptions()
         {
+            DatabaseSchema dst;
+            DatabaseSchema src = Compared("dbtyp_doc", out dst);
+            string file = Path.Combine(Path.GetTempPath(), "dbtyp_doc_script.sql");
+            File.Delete(file);
             using (VALRETECMainForm main = new VALRETECMainForm())
             {
                 main.Show();
@@ -269,20 +305,28 @@ namespace Tests
                 ToolStrip toolStrip = Ui.Find<ToolStrip>(main, "toolStrip");
                 Assert.False(toolStrip.Items["btnSave"].Available);
 
-                SavingDocument doc = new SavingDocument();
-                doc.Show(main.DockPanel, DockState.Document);
+                DBSchemaCompare doc = new DBSchemaCompare();
+                doc.Show(Ui.Find<DockPanel>(main, "dockPanel"), DockState.Document);
+                doc.LoadExternal(src, dst);
                 doc.Activate();
                 Application.DoEvents();
                 Assert.Equal(1, main.ActiveDocumentsCount);
+                TreeNode tables = Ui.Find<TreeView>(doc, "tree").Nodes[0];
+                Assert.Contains(tables.Nodes.Cast<TreeNode>(), n => n.Text == "orders" && n.ForeColor == Color.Red);
                 Assert.True(toolStrip.Items["btnSave"].Available);
-                Assert.True(toolStrip.Items["btnCompare"].Available);
-                toolStrip.Items["btnSave"].PerformClick();
-                Assert.Equal(1, doc.Saved);
+                Ui.Answering(() => toolStrip.Items["btnSave"].PerformClick(), f =>
+                {
+                    Button save = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Save");
+                    if (save == null) return false;
+                    f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    save.PerformClick();
+                    return true;
+                });
+                Assert.Contains("CREATE TABLE  `orders`", CoreTests.Plain(File.ReadAllText(file)));
 
                 doc.Close();
                 Application.DoEvents();
                 Assert.False(toolStrip.Items["btnSave"].Available);
-
                 List<Type> opened = new List<Type>();
                 Func<Form, bool> close = f =>
                 {

@@ -8,8 +8,8 @@ namespace LorbeNia.DBTyp.Forms
     /// <summary>
     /// The main window: it hosts the document windows in a DockPanel and has the commands that
     /// open a new schema comparison (the wizard), the options, and Save, which it raises as its
-    /// Save event for the active document. The document commands (Save, Compare, Synchronize) show
-    /// while a document is open.
+    /// Save event for the active document. The document command Save shows while a document is
+    /// open.
     /// </summary>
     public class VALRETECMainForm : Form
     {
@@ -21,8 +21,6 @@ namespace LorbeNia.DBTyp.Forms
         private readonly ToolStripButton btnNewSchemaComparison = new ToolStripButton("New schema comparison");
         private readonly ToolStripButton btnOptions = new ToolStripButton("Options");
         private readonly ToolStripButton btnSave = new ToolStripButton("Save");
-        private readonly ToolStripButton btnCompare = new ToolStripButton("Compare");
-        private readonly ToolStripButton btnSync = new ToolStripButton("Synchronize");
 
         public VALRETECMainForm()
         {
@@ -44,22 +42,13 @@ namespace LorbeNia.DBTyp.Forms
             btnNewSchemaComparison.Name = "btnNewSchemaComparison";
             btnOptions.Name = "btnOptions";
             btnSave.Name = "btnSave";
-            btnCompare.Name = "btnCompare";
-            btnSync.Name = "btnSync";
-            toolStrip.Items.AddRange(new ToolStripItem[] { btnNewSchemaComparison, btnOptions, new ToolStripSeparator(), btnSave, btnCompare, btnSync });
+            toolStrip.Items.AddRange(new ToolStripItem[] { btnNewSchemaComparison, btnOptions, new ToolStripSeparator(), btnSave });
             btnNewSchemaComparison.Click += new EventHandler(btnNewSchemaComparison_Click);
             btnOptions.Click += delegate { using (dlgOptions dlg = new dlgOptions()) dlg.ShowDialog(this); };
             btnSave.Click += delegate { if (Save != null) Save(this, EventArgs.Empty); };
-            btnCompare.Click += delegate { if (ActiveDocument != null) ActiveDocument.Compare(this, EventArgs.Empty); };
-            btnSync.Click += delegate { if (ActiveDocument != null) ActiveDocument.Sync(); };
             this.Controls.Add(dockPanel);
             this.Controls.Add(toolStrip);
             HideExtendedToolbarButtons();
-        }
-
-        public DockPanel DockPanel
-        {
-            get { return dockPanel; }
         }
 
         public int ActiveDocumentsCount
@@ -67,26 +56,17 @@ namespace LorbeNia.DBTyp.Forms
             get { return dockPanel.DocumentsCount; }
         }
 
-        private VALRETECFormBase ActiveDocument
-        {
-            get { return dockPanel.ActiveDocument as VALRETECFormBase; }
-        }
-
         /// <summary>
-        /// A document of the given kind became active: its commands show; Compare and Synchronize
-        /// only for the comparison documents.
+        /// A document of the given kind became active: its Save command shows.
         /// </summary>
         public void UpdateCommandState(FormState state, FormType type)
         {
-            bool comparison = type == FormType.SchemaCompare || type == FormType.DataCompare;
             btnSave.Available = true;
-            btnCompare.Available = comparison;
-            btnSync.Available = comparison;
         }
 
         public void HideExtendedToolbarButtons()
         {
-            btnSave.Available = btnCompare.Available = btnSync.Available = false;
+            btnSave.Available = false;
         }
 
         /// <summary>
@@ -107,8 +87,8 @@ namespace LorbeNia.DBTyp.Forms
         }
 
         /// <summary>
-        /// The docking library's own plain parts (panes, splitters, indicators) as a theme, since
-        /// it needs one set and no theme package is at hand.
+        /// The docking library's own plain parts (panes, splitters, indicators), set as the dock
+        /// panel's theme.
         /// </summary>
         private class DockTheme : ThemeBase
         {

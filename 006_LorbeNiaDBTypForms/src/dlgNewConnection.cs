@@ -1,7 +1,7 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Common;
+using VALRETECFactory;
 
 namespace LorbeNia.DBTyp.Forms
 {
@@ -40,7 +40,7 @@ namespace LorbeNia.DBTyp.Forms
 
         /// <summary>
         /// Asks for the connection properties of the chosen server type; on OK ConnectionInfo holds
-        /// them as that server's connection string.
+        /// them as that server's connection string, once it connects.
         /// </summary>
         public DialogResult ShowConnectionPropertiesDialog()
         {
@@ -58,9 +58,12 @@ namespace LorbeNia.DBTyp.Forms
                 TextBox txtPassword = AddField(dlg, "txtPassword", "Password:", 3);
                 txtPassword.UseSystemPasswordChar = true;
                 AddButtons(dlg, 300, 135);
-                DialogResult result = dlg.ShowDialog(this.Owner);
-                if (result == DialogResult.OK)
+                // On OK the connection is tried; the driver's message is shown and the dialog stays
+                // open for the user to correct it.
+                dlg.FormClosing += delegate(object sender, FormClosingEventArgs e)
                 {
+                    if (dlg.DialogResult != DialogResult.OK)
+                        return;
                     string server = serverType == DBServerType.MySql ? "Server=" : "Data Source=";
                     string database = serverType == DBServerType.SQLServer ? "Initial Catalog=" : "Database=";
                     string cn = server + txtServer.Text + ";";
@@ -68,8 +71,14 @@ namespace LorbeNia.DBTyp.Forms
                         cn += database + txtDatabase.Text + ";";
                     cn += "User ID=" + txtUser.Text + ";Password=" + txtPassword.Text + ";";
                     _connectionInfo = new DBConnectionInfo(serverType, cn);
-                }
-                return result;
+                    string error = SchemaFactory.CanConnect(_connectionInfo);
+                    if (error != string.Empty)
+                    {
+                        MessageBox.Show(dlg, error, dlg.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        e.Cancel = true;
+                    }
+                };
+                return dlg.ShowDialog(this.Owner);
             }
         }
 

@@ -135,7 +135,9 @@ namespace LorbeNia.DBTyp.Forms
             if (MessageBox.Show("Restore default and loose all of your changes?", "Restore defaults", MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
                 // Acts on the shared Default instance, not on the values currently shown in the
-                // controls.
+                // controls. Under Mono, Reset restores only the values the instance has loaded, so
+                // reading one setting loads them all first.
+                object loaded = CommonSettings.Default.SchemaIncludeHeader;
                 CommonSettings.Default.Reset();
             }
         }

@@ -827,18 +827,12 @@ namespace LorbeNia.DBTyp.Forms
 		
 		protected void SyncDBSchema(DatabaseSchema dbSource, DatabaseSchema dbDestination )
 		{
-			SQLTextBox TxtBox = new SQLTextBox();
-			// The diff is passed through the text box so that its plain Text, not the formatted
-			// form, is split and executed.
-			TxtBox.FormattedText = dbSource.SQLDiff;
-			string s = TxtBox.Text; ;
-			TxtBox.Dispose();
-			// Each semicolon-separated piece becomes its own statement. For example, "A;B;" gives
-			// "A", "B" and an empty last piece.
-			string[] scriptCommandStatements = s.Split(";".ToCharArray());
-			// Statements are run against the destination schema's own connection.
+			// The synchronizing schema's statements go whole, as DBTYPCmd sends them, so a routine
+			// body keeps its semicolons. They are run against the destination schema's own
+			// connection.
+			string[] scriptCommandStatements = dbSource.SyncCmd.ToArray();
 			ZenlaZa.SQLExecuteFactory.GetSQLExecuteEngine(dbDestination.ConnectionInfo,scriptCommandStatements).Execute();
-			lblSyncMessage.Text = "Synchronization finished";
+			this.BeginInvoke((MethodInvoker)delegate { lblSyncMessage.Text = "Synchronization finished"; });
 		}
 
 		private void EndSyncDBSchema(System.IAsyncResult result)
@@ -890,26 +884,31 @@ namespace LorbeNia.DBTyp.Forms
 			db1.CompareTo(db2);
 		}
 
+		// The compare runs on a pool thread; its messages reach the controls on the dialog's own
+		// thread.
 		private void db1_Reading(object sender, VALRETECMessageEventArgs e)
 		{
-			lblComparing.Text = e.Message ;
+			this.BeginInvoke((MethodInvoker)delegate { lblComparing.Text = e.Message ; });
 		}
 
 		private void db2_Reading(object sender, VALRETECMessageEventArgs e)
 		{
-			lblComparing.Text = e.Message ;
+			this.BeginInvoke((MethodInvoker)delegate { lblComparing.Text = e.Message ; });
 		}
 
 		private void db1_Comparing(object sender, VALRETECMessageEventArgs e)
 		{
-			lblComparing.Text = e.Message ;
+			this.BeginInvoke((MethodInvoker)delegate { lblComparing.Text = e.Message ; });
 		}
 
 		private void db1_Compared(object sender, VALRETECMessageEventArgs e)
 		{
-			lblComparing.Text = e.Message ;
-			wizardSchemaSync.NextEnabled = true;
-			this.progressDisk.Visible = false;
+			this.BeginInvoke((MethodInvoker)delegate
+			{
+				lblComparing.Text = e.Message ;
+				wizardSchemaSync.NextEnabled = true;
+				this.progressDisk.Visible = false;
+			});
 		}
 
 	
