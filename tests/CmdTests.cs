@@ -150,6 +150,40 @@ namespace Tests
                 Assert.Equal("0", MariaDb.Scalar(targets[k - 1], "SELECT COUNT(*) FROM extra_" + k));
             }
         }
+
+        [Fact]
+        public void EachFailingStepIsReportedAndTheRunGoesOn()
+        {
+            DBConnectionInfo src = MariaDb.Create("dbtyp_fail_src", @"CREATE TABLE t (id INT NOT NULL PRIMARY KEY, v INT NOT NULL);
+CREATE TABLE d (id INT NOT NULL PRIMARY KEY, name VARCHAR(20)); INSERT INTO d VALUES (1, 'far too long');
+CREATE TABLE m (id INT NOT NULL PRIMARY KEY);");
+            DBConnectionInfo dst = MariaDb.Create("dbtyp_fail_dst", @"CREATE TABLE t (id INT NOT NULL PRIMARY KEY, v VARCHAR(10) NOT NULL); INSERT INTO t VALUES (1, 'abc');
+CREATE TABLE d (id INT NOT NULL PRIMARY KEY, name VARCHAR(2));
+CREATE TABLE m (id INT NOT NULL PRIMARY KEY, extra INT);");
+            Project project = new Project("dbtyp_fail");
+            ComparisonDefinition def = new ComparisonDefinition();
+            def.SourceConnection = src;
+            def.TargetConnection = dst;
+            def.CompareTables = true;
+            def.SourceTables.Add(new Table("t") { Schema = src.Database });
+            def.TargetTables.Add(new Table("t") { Schema = dst.Database });
+            project.ComparisonDefinitions.Add(def);
+            foreach (string table in new[] { "d", "m" })
+            {
+                ComparisonDataDefinition data = new ComparisonDataDefinition();
+                data.SourceConnection = src;
+                data.TargetConnection = dst;
+                data.Tables.Add(new Table(table) { Schema = dst.Database });
+                project.ComparisonDataDefinitions.Add(data);
+            }
+            string path = Path.Combine(Path.GetTempPath(), "dbtyp_fail.xml");
+            project.Save(path);
+            string output;
+            Assert.Equal(0, CmdTests.RunCmd(out output, "-" + path, "-DB"));
+            Assert.Contains("Can not synchronize schema: ", output);
+            Assert.Contains("Can not synchronize data: ", output);
+            Assert.Contains("Can not read source data: ", output);
+        }
     }
 
     public class LicenceTests

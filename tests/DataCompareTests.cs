@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using BrameLix;
 using Common;
 using Xunit;
@@ -15,7 +17,7 @@ namespace Tests
         const string Prices = "CREATE TABLE price (code INT NOT NULL PRIMARY KEY, label VARCHAR(40) NULL, amount DECIMAL(10,2) NULL, valid_from DATETIME NULL, note VARCHAR(40) NULL);";
 
         const string Source = Prices + @"
-INSERT INTO price VALUES (1, 'O''Brien', 10.50, '2020-01-02 03:04:05', 'src'), (2, 'same', NULL, NULL, 'x'), (4, 'new', 4.00, NULL, NULL), (5, 'was null', 1.00, NULL, NULL);
+INSERT INTO price VALUES (1, 'O''Brien', 10.50, '2020-01-02 03:04:05', 'src'), (2, 'same', NULL, NULL, 'x'), (4, 'C:\\parts', 4.00, NULL, NULL), (5, 'was null', 1.00, NULL, NULL);
 CREATE TABLE tag (id INT NOT NULL PRIMARY KEY, name VARCHAR(20));
 INSERT INTO tag VALUES (1, 'a');";
 
@@ -49,7 +51,17 @@ INSERT INTO tag VALUES (2, 'b');";
         {
             string project = WriteProject("dbtyp_dfile", MariaDb.Create("dbtyp_dfile_src", Source), MariaDb.Create("dbtyp_dfile_dst", Target));
             string output;
-            Assert.Equal(0, CmdTests.RunCmd(out output, "-" + project, "-FILE"));
+            // Numbers are written the same under a culture whose decimal separator is a comma.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0, CmdTests.RunCmd(out output, "-" + project, "-FILE"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             string[] sql = File.ReadAllLines(Path.ChangeExtension(project, null) + "_data.sql");
             Assert.Equal(new[] {
                 "START TRANSACTION;",
@@ -57,7 +69,7 @@ INSERT INTO tag VALUES (2, 'b');";
                 "DELETE FROM `price` WHERE `code` = 3 ;",
                 "UPDATE `price` SET `label` = 'O''Brien',`amount` = 10.50,`valid_from` = '2020-01-02 03:04:05.000' WHERE `code` = 1 ;",
                 "UPDATE `price` SET `label` = 'was null',`amount` = 1.00,`valid_from` = NULL WHERE `code` = 5 ;",
-                "INSERT INTO `price` (`code`,`label`,`amount`,`valid_from`) VALUES (4,'new',4.00,NULL);",
+                @"INSERT INTO `price` (`code`,`label`,`amount`,`valid_from`) VALUES (4,'C:\\parts',4.00,NULL);",
                 "SET FOREIGN_KEY_CHECKS = 1;",
                 "COMMIT;" }, sql);
         }
@@ -100,8 +112,12 @@ INSERT INTO tag VALUES (2, 'b');";
         /// </summary>
         internal static DataSet Compare(DataTable source, DataTable target, out DataCompareTable dst)
         {
-            DataCompareTable src = Mapped("s");
             dst = Mapped("t");
+            return Compare(source, target, Mapped("s"), dst);
+        }
+
+        internal static DataSet Compare(DataTable source, DataTable target, DataCompareTable src, DataCompareTable dst)
+        {
             DataSet dsSource = new DataSet();
             dsSource.Tables.Add(source);
             DataSet dsTarget = new DataSet();
@@ -138,6 +154,27 @@ INSERT INTO tag VALUES (2, 'b');";
             DataSet b = new DataSet(); b.Tables.Add(noKeyTarget);
             new SQLCompareEngine(new Dictionary<DataCompareTable, DataCompareTable> { { target, src } }).CompareResults(a, b);
             Assert.Equal(DataCompareResult.PK_Missing, target.ComparedResult.DataCompareResult);
+
+            // Key columns in another order on the target still pair by name.
+            DataTable reordered = new DataTable("[t].[item]");
+            reordered.Columns.Add("name", typeof(string));
+            reordered.Columns.Add("id", typeof(int));
+            reordered.Rows.Add("a", 1);
+            DataCompareTable keySource = Mapped("s"), keyTarget = Mapped("t");
+            keySource.Columns[1].IsPrimaryKeyColumn = keyTarget.Columns[1].IsPrimaryKeyColumn = true;
+            Compare(Rows("[s].[item]", typeof(int), new object[] { 1, "a" }), reordered, keySource, keyTarget);
+            Assert.Equal(1, keyTarget.ComparedResult.DataCompareStatistic.CountIdentical);
+
+            // Binary values are compared by their bytes.
+            DataTable bytes = new DataTable("[s].[item]");
+            bytes.Columns.Add("id", typeof(int));
+            bytes.Columns.Add("name", typeof(byte[]));
+            DataTable otherBytes = bytes.Clone();
+            otherBytes.TableName = "[t].[item]";
+            bytes.Rows.Add(1, new byte[] { 1 });
+            otherBytes.Rows.Add(1, new byte[] { 2 });
+            Compare(bytes, otherBytes, out dst);
+            Assert.Equal(1, dst.ComparedResult.DataCompareStatistic.CountModified);
         }
 
         [Fact]
@@ -145,13 +182,17 @@ INSERT INTO tag VALUES (2, 'b');";
         {
             DBConnectionInfo info = MariaDb.Create("dbtyp_search", "CREATE TABLE item (id INT PRIMARY KEY, name VARCHAR(20)); INSERT INTO item VALUES (1, 'apple'), (2, 'pear'), (12, 'plum');");
             DataCompareTable item = Mapped("dbtyp_search");
-            item.SearchCondition = new SearchCondition(SearchMode.Normal, SearchType.Textual, "p%", false);
+            item.SearchCondition = new SearchCondition(SearchMode.Normal, SearchType.Textual, "pl", false);
             DataTable found = SQLExecuteFactory.GetSQLExecuteEngine(info, new List<DataCompareTable> { item }).DataSearchExecute().Tables[0];
-            Assert.Equal(new[] { "pear", "plum" }, found.Rows.Cast<DataRow>().Select(r => r["name"].ToString()).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "apple", "plum" }, found.Rows.Cast<DataRow>().Select(r => r["name"].ToString()).OrderBy(n => n).ToArray());
             item.SearchCondition = new SearchCondition(SearchMode.Normal, SearchType.Numeric, "12", false);
             found = SQLExecuteFactory.GetSQLExecuteEngine(info, new List<DataCompareTable> { item }).DataSearchExecute().Tables[0];
             Assert.Equal("plum", found.Rows.Cast<DataRow>().Single()["name"]);
             Assert.Equal("SELECT `id`, `name` FROM `item`", SQLQueryGeneratorFactory.GetSQLQueryGenerator(DBServerType.MySql).GenerateQueries(new List<DataCompareTable> { item })[0].Query);
+            // A phrase that no column can hold finds no row.
+            item.Columns.RemoveAt(1);
+            item.SearchCondition = new SearchCondition(SearchMode.Normal, SearchType.Numeric, "pear", false);
+            Assert.Equal(0, SQLExecuteFactory.GetSQLExecuteEngine(info, new List<DataCompareTable> { item }).DataSearchExecute().Tables[0].Rows.Count);
         }
     }
 }

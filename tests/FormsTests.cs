@@ -111,7 +111,15 @@ namespace Tests
                 Ui.Answering(() => { Ui.Click(wiz, "btnServer1"); Ui.Click(wiz, "btnServer2"); }, serverType, properties);
                 Assert.Equal("dbtyp_wiz_dst", Ui.Find<Label>(wiz, "lblDB2").Text);
                 Assert.True(wizard.NextEnabled);
+                // A target that can no longer be read is reported on the comparing page.
+                MariaDb.Run(MariaDb.Server, "DROP DATABASE dbtyp_wiz_dst");
+                MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
                 Ui.Click(wizard, "btnNext");
+                Ui.Click(wizard, "btnNext");
+                Ui.WaitFor(() => Ui.Find<Label>(wiz, "lblComparing").Text.Contains("dbtyp_wiz_dst"));
+                Assert.False(wizard.NextEnabled);
+                MariaDb.Create("dbtyp_wiz_dst", "CREATE TABLE customer (id INT NOT NULL PRIMARY KEY, name VARCHAR(10) NOT NULL);");
+                Ui.Click(wizard, "btnBack");
                 Ui.Click(wizard, "btnNext");
                 Ui.WaitFor(() => wizard.NextEnabled);
                 Assert.Equal("Comparing finished", Ui.Find<Label>(wiz, "lblComparing").Text);
@@ -121,7 +129,9 @@ namespace Tests
                 Assert.Contains("CREATE TABLE `orders` (", script);
                 Assert.DoesNotContain(@"\par", script);
                 Ui.Click(wizard, "btnNext");
+                Assert.Equal(Ui.Find<Label>(wiz, "lblSyncMessage").Text == "Synchronization finished", wizard.NextEnabled);
                 Ui.WaitFor(() => Ui.Find<Label>(wiz, "lblSyncMessage").Text == "Synchronization finished");
+                Assert.True(wizard.NextEnabled);
                 Ui.Click(wizard, "btnNext");
                 Ui.Click(wizard, "btnCancel");
                 Assert.Equal(DialogResult.OK, wiz.DialogResult);
@@ -207,7 +217,7 @@ namespace Tests
                     ok.PerformClick();
                     return true;
                 });
-                Ui.Click(options, "btnCancel");
+                Ui.Click(options, "btnOk");
             }
             CommonSettings fresh = new CommonSettings();
             Assert.Equal(triggers, fresh.SchemaEmptybodyTriggers);
@@ -271,6 +281,8 @@ namespace Tests
             Assert.Null(tree.GetNodeByPath("Tables|missing", "|"));
             Assert.Same(orders, tree.GetSQLTagByPath("Tables|orders", "|"));
             Assert.Equal("SELECT 1", tree.GetSQLScriptByPath("Tables|script", "|"));
+            Assert.Null(tree.GetSQLTagByPath("Tables", "|"));
+            Assert.Null(tree.GetSQLScriptByPath("Tables", "|"));
 
             using (Form host = new Form())
             {
@@ -289,6 +301,13 @@ namespace Tests
                     return true;
                 });
                 Assert.Equal(DBObjectType.PROCEDURES, asked);
+
+                // A checked row keeps its check when moved; a blank row has nothing to browse.
+                box.SetItemChecked(2, true);
+                box.MoveSelectedUp();
+                Assert.Equal(new[] { 1 }, box.CheckedIndices.Cast<int>().ToArray());
+                box.NewItem();
+                box.btnBrowse.PerformClick();
             }
         }
         [Fact]

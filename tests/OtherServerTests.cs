@@ -1,11 +1,15 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using System.Text.RegularExpressions;
 using Common;
 using MideNor;
 using Xunit;
 using Constraint = Common.Constraint;
 using ZenlaZa;
+using System.Linq;
 
 namespace Tests
 {
@@ -96,6 +100,36 @@ namespace Tests
             return sql;
         }
 
+        /// <summary>
+        /// Scripts the update of row 1, keyed by id, whose columns flag, amount and label have
+        /// the given types and differ between the sides.
+        /// </summary>
+        static List<string> ScriptTyped(DBServerType server, string[] types, object[] source, object[] target)
+        {
+            DataCompareTable src = new DataCompareTable("s", "item", ""), dst = new DataCompareTable("t", "item", "");
+            DataTable dtSource = new DataTable("[s].[item]");
+            dtSource.Columns.Add("id", typeof(int));
+            string[] names = { "flag", "amount", "label" };
+            foreach (DataCompareTable t in new[] { src, dst })
+                t.Columns.Add(new DataCompareColumn("id", "int", true));
+            for (int i = 0; i < names.Length; i++)
+            {
+                dtSource.Columns.Add(names[i], source[i].GetType());
+                src.Columns.Add(new DataCompareColumn(names[i], types[i], false));
+                dst.Columns.Add(new DataCompareColumn(names[i], types[i], false));
+            }
+            DataTable dtTarget = dtSource.Clone();
+            dtTarget.TableName = "[t].[item]";
+            dtSource.Rows.Add(new object[] { 1 }.Concat(source).ToArray());
+            dtTarget.Rows.Add(new object[] { 1 }.Concat(target).ToArray());
+            DataSet res = DataCompareTests.Compare(dtSource, dtTarget, src, dst);
+            List<string> sql = new List<string>();
+            SQLDataCompareEngine engine = SQLDataCompareEngine.GetDataCompareEngine(server);
+            engine.RowScripted += delegate(object sender, RowScriptedEventArgs e) { sql.Add(e.SQL); };
+            engine.ScriptData(res, new List<DataCompareTable> { dst });
+            return sql;
+        }
+
         [Fact]
         public void SqlServerAndOracleEnginesScriptInsertUpdateDelete()
         {
@@ -109,9 +143,24 @@ namespace Tests
             Assert.Contains("UPDATE item SET name = 'it''s' WHERE id = 1 ;", oracle);
             Assert.Contains("INSERT INTO item (id,name) VALUES (2,'new');", oracle);
 
+            // Each type is written as its server's literal, whatever the culture.
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Contains("UPDATE [t].[item] SET [flag] = 1,[amount] = 1.5,[label] = N'\u03a9' WHERE [id] = 1 ;",
+                    ScriptTyped(DBServerType.SQLServer, new[] { "bit", "decimal", "nvarchar" }, new object[] { true, 1.5m, "\u03a9" }, new object[] { false, 2m, "x" }));
+                Assert.Contains("UPDATE item SET flag = TO_TIMESTAMP('2020-01-02 03:04:05.0000000', 'YYYY-MM-DD HH24:MI:SS.FF7'),amount = 1.5,label = HEXTORAW('0A') WHERE id = 1 ;",
+                    ScriptTyped(DBServerType.Oracle, new[] { "timestamp", "number", "blob" }, new object[] { new DateTime(2020, 1, 2, 3, 4, 5), 1.5m, new byte[] { 10 } }, new object[] { DateTime.MinValue, 2m, new byte[] { 11 } }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
             DataCompareTable item = DataCompareTests.Mapped("shop");
             Assert.Equal("SELECT [id], [name] FROM [shop].[item]", SQLQueryGeneratorFactory.GetSQLQueryGenerator(DBServerType.SQLServer).GenerateQueries(new List<DataCompareTable> { item })[0].Query);
-            Assert.Equal("SELECT id, name FROM item", SQLQueryGeneratorFactory.GetSQLQueryGenerator(DBServerType.Oracle).GenerateQueries(new List<DataCompareTable> { item })[0].Query);
+            Assert.Equal("SELECT id, name FROM shop.item", SQLQueryGeneratorFactory.GetSQLQueryGenerator(DBServerType.Oracle).GenerateQueries(new List<DataCompareTable> { item })[0].Query);
         }
     }
 }

@@ -109,6 +109,21 @@ CREATE TABLE legacy (id INT NOT NULL PRIMARY KEY);";
             string script = string.Join("\n", src.SyncCmd.ToArray());
             Assert.DoesNotContain("CREATE TABLE  `orders`", CoreTests.Plain(script));
             Assert.Contains("DROP TABLE  `legacy`", CoreTests.Plain(script));
+            Assert.Contains("MySql: 127.0.0.1.dbtyp_rules_dst and MySql: 127.0.0.1.dbtyp_rules_src", CoreTests.Plain(dst.SQL));
+
+            // Read and compared again, both sides start their scripts over.
+            foreach (DatabaseSchema db in new[] { src, dst })
+                db.Initialize();
+            src.Tables.Single(t => t.Name == "orders").Compare = false;
+            Assert.Equal(0, src.CompareTo(dst));
+            Assert.Equal(script, string.Join("\n", src.SyncCmd.ToArray()));
+
+            // Indexes read on the source side only: the target gets their catalog with its key.
+            src.CompareIndexes = true;
+            src.Initialize();
+            dst.Initialize();
+            Assert.Equal(0, src.CompareTo(dst));
+            Assert.Contains("ix_orders_total", string.Join("\n", src.SyncCmd.ToArray()));
 
             string saved = Path.GetTempFileName();
             src.Save(saved);

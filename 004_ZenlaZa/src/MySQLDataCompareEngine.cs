@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Common;
@@ -174,7 +175,7 @@ namespace ZenlaZa
                 }
                 else if (IsNumeric(col.DataType))
                 {
-                    li.Add(dr[col.Name].ToString());
+                    li.Add(Convert.ToString(dr[col.Name], CultureInfo.InvariantCulture));
                 }
                 else
                 {
@@ -280,9 +281,9 @@ namespace ZenlaZa
                 {
                     sbWhere.Append("`" + col.Name + "` = ");
                     if (IsNumeric(col.DataType) ||
-                        IsDatetime(col.DataType))
+                        IsDatetime(col.DataType) ||
+                        IsBinary(col.DataType))
                     {
-                        // Key slots do not list binary as unquoted, unlike SET and INSERT slots.
                         sbWhere.Append("{" + i + "} AND ");
                     }
                     else
@@ -334,7 +335,8 @@ namespace ZenlaZa
                 {
                     sbWhere.Append("`" + col.Name + "` = ");
                     if (IsNumeric(col.DataType) ||
-                        IsDatetime(col.DataType))
+                        IsDatetime(col.DataType) ||
+                        IsBinary(col.DataType))
                     {
                         sbWhere.Append("{" + i + "} AND ");
                     }

@@ -55,7 +55,7 @@ namespace ZenlaZa
                     // command.
                     string query = this._arrCmd[i].TrimEnd(";".ToCharArray());
                     //Remove Rich Text Content
-                    query = query.Replace(@"\par", "").Replace(@"\cf0", "").Replace(@"\cf3", "");
+                    query = RemoveRichText(query);
                     // Items left empty or blank once the markers are removed are skipped, since the
                     // server refuses a blank command.
                     if (query.Trim() != string.Empty)
@@ -245,17 +245,19 @@ namespace ZenlaZa
             }
             qry = qry.TrimEnd(",".ToCharArray());
             qry = qry + " FROM `" + t.Name + "`";
-            // An empty phrase returns every row of the table.
+            // An empty phrase returns every row of the table; a phrase that no column can hold
+            // returns none.
             if (t.SearchCondition.SearchPhrase != string.Empty)
             {
-                qry = qry + " WHERE " + GetSearchCondition(t);
+                string condition = GetSearchCondition(t);
+                qry = qry + " WHERE " + (condition == string.Empty ? "1 = 0" : condition);
             }
             return qry;
         }
 
         /// <summary>
         /// Builds an OR list over the searchable columns; if no column qualifies the result is
-        /// empty and the query ends in a bare WHERE.
+        /// empty.
         /// </summary>
         private string GetSearchCondition(DataCompareTable t)
         {
@@ -292,12 +294,12 @@ namespace ZenlaZa
                 }
                 else
                 {
-                    // Non-exact search covers text columns only; the phrase is used as given, so
-                    // any pattern characters must come from the caller.
+                    // Non-exact search covers text columns only and finds the phrase anywhere in
+                    // the value.
                     if (!IsNumeric(col) && !IsDateTime(col) && !IsBinary(col))
                     {
                         if (counter > 0) s += " OR ";
-                        s += string.Concat("`", col.Name, "` like '", phrase, "'");
+                        s += string.Concat("`", col.Name, "` like '%", phrase, "%'");
                         counter++;
                     }
                 }             

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Collections.Generic;
+using System.Globalization;
 using Common;
 
 namespace ZenlaZa
@@ -151,7 +152,7 @@ namespace ZenlaZa
                 }
                 else if (IsNumeric(col.DataType))
                 {
-                    lst.Add(dr[col.Name].ToString());
+                    lst.Add(Convert.ToString(dr[col.Name], CultureInfo.InvariantCulture));
                 }
                 else if (IsBinary(col.DataType))
                 {
@@ -173,7 +174,7 @@ namespace ZenlaZa
                                 }
                                 sbBytes.Append(h);
                             }
-                            lst.Add("0x" + sbBytes.ToString());
+                            lst.Add("HEXTORAW('" + sbBytes.ToString() + "')");
                         }
                         else
                         {
@@ -255,7 +256,7 @@ namespace ZenlaZa
                 if (col.IsPrimaryKeyColumn)
                 {
                     sbCondition.Append(col.Name + " = ");
-                    if (IsNumeric(col.DataType) || IsDatetime(col.DataType))
+                    if (IsNumeric(col.DataType) || IsDatetime(col.DataType) || IsTimestamp(col.DataType) || IsBinary(col.DataType))
                     {
                         sbCondition.Append("{" + i + "} AND ");
                     }
@@ -267,7 +268,7 @@ namespace ZenlaZa
                 else
                 {
                     sbValues.Append(col.Name + " = ");
-                    if (IsNumeric(col.DataType) || IsDatetime(col.DataType) || IsBinary(col.DataType))
+                    if (IsNumeric(col.DataType) || IsDatetime(col.DataType) || IsTimestamp(col.DataType) || IsBinary(col.DataType))
                     {
                         sbValues.Append("{" + i + "},");
                     }
@@ -307,7 +308,7 @@ namespace ZenlaZa
                 if (col.IsPrimaryKeyColumn)
                 {
                     sbCondition.Append(col.Name + " = ");
-                    if (IsNumeric(col.DataType) || IsDatetime(col.DataType))
+                    if (IsNumeric(col.DataType) || IsDatetime(col.DataType) || IsTimestamp(col.DataType) || IsBinary(col.DataType))
                     {
                         sbCondition.Append("{" + i + "} AND ");
                     }

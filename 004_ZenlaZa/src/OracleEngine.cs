@@ -50,8 +50,8 @@ namespace ZenlaZa
                 {
                     var query = this._arrCmd[i].TrimEnd(";".ToCharArray());
                     //Remove Rich Text Content and font size informations
-                    query = query.Replace(@"\par", "").Replace(@"\cf0", "").Replace(@"\cf3", "");
-                    if (query != string.Empty)
+                    query = RemoveRichText(query);
+                    if (query.Trim() != string.Empty)
                     {
                         cmd.CommandText = query;
                         cmd.ExecuteNonQuery();
@@ -163,7 +163,7 @@ namespace ZenlaZa
                 qry = qry + " " + col.Name + ",";
             }
             qry = qry.TrimEnd(",".ToCharArray());
-            qry = qry + " FROM " + t.Name;
+            qry = qry + " FROM " + t.Schema + "." + t.Name;
             if (t.Condition != string.Empty)
             {
                 qry = qry + " WHERE " + t.Condition;
@@ -179,16 +179,17 @@ namespace ZenlaZa
                 qry = qry + " " + col.Name + ",";
             }
             qry = qry.TrimEnd(",".ToCharArray());
-            qry = qry + " FROM " + t.Name;
+            qry = qry + " FROM " + t.Schema + "." + t.Name;
             if (t.SearchCondition.SearchPhrase != string.Empty)
             {
-                qry = qry + " WHERE " + GetSearchCondition(t);
+                string condition = GetSearchCondition(t);
+                qry = qry + " WHERE " + (condition == string.Empty ? "1 = 0" : condition);
             }
             return qry;
         }
 
         /// <summary>
-        /// Builds an OR list; an empty result leaves a bare WHERE in the search query.
+        /// Builds an OR list; it is empty when no column qualifies.
         /// </summary>
         private string GetSearchCondition(DataCompareTable t)
         {
@@ -226,7 +227,7 @@ namespace ZenlaZa
                         if (!IsNumeric(col) && !IsDateTime(col) && !IsBinary(col))
                         {
                             if (counter > 0) s += " OR ";
-                            s += string.Concat(col.Name, " like '", phrase, "'");
+                            s += string.Concat(col.Name, " like '%", phrase, "%'");
                             counter++;
                         }
                     }

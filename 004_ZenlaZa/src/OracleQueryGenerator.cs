@@ -28,7 +28,7 @@ namespace ZenlaZa
                     qry = qry + " " + col.Name + ",";
                 }
                 qry = qry.TrimEnd(",".ToCharArray());
-                qry = qry + " FROM " + t.Name;
+                qry = qry + " FROM " + t.Schema + "." + t.Name;
                 if (t.Condition != string.Empty)
                 {
                     qry = qry + " WHERE " + t.Condition;

@@ -146,6 +146,10 @@ namespace ZenlaZa
                 return dcsr;
             }
 
+            // The relation pairs key columns by position, so the target's are put in the source's
+            // order.
+            col2 = Array.ConvertAll(col1, c => Array.Find(col2, t => t.ColumnName.ToLower() == c.ColumnName.ToLower()));
+
             ds.Tables.Add(dtSource);
             ds.Tables.Add(dtTarget);
 
@@ -183,7 +187,7 @@ namespace ZenlaZa
                             {
                                 string strDataType = dcl.DataType.ToString().ToLower();
 
-                                if (CommonSettings.Default.DataIgnoreBinary && (strDataType == "binary" || strDataType == "varbinary" || strDataType == "image" || strDataType == "blob"
+                                if (CommonSettings.Default.DataIgnoreBinary && (dcl.DataType == typeof(byte[]) || strDataType == "binary" || strDataType == "varbinary" || strDataType == "image" || strDataType == "blob"
                                                     || strDataType == "tinyblob" || strDataType == "mediumblob" || strDataType == "longblob"))
                                 {
                                 }
@@ -192,8 +196,11 @@ namespace ZenlaZa
                                 }
                                 else
                                 {
-                                    // Values are compared as strings by the configured comparator.
-                                    if (!_comparator.Compare(dr1[dcl.ColumnName].ToString(), dr2[dcl.ColumnName].ToString()))
+                                    // Values are compared as strings by the configured comparator;
+                                    // byte arrays by their hex text.
+                                    object v1 = dr1[dcl.ColumnName], v2 = dr2[dcl.ColumnName];
+                                    if (!_comparator.Compare(v1 is byte[] ? BitConverter.ToString((byte[])v1) : v1.ToString(),
+                                                             v2 is byte[] ? BitConverter.ToString((byte[])v2) : v2.ToString()))
                                     {
                                         blnIdentical = false;
                                         break;

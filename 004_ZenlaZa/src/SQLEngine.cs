@@ -4,6 +4,7 @@ namespace ZenlaZa
     using System.Data;
     using System.Data.SqlClient;//MS SQL Server
     using System.Globalization;
+    using System.Text.RegularExpressions;
     using Common;
     using System.Collections.Generic;
     using System.Text;
@@ -334,7 +335,9 @@ namespace ZenlaZa
                     {
                         if (IsNumeric(dcc.DataType))
                         {
-                            lValues.Add(dr[dcc.Name].ToString());
+                            // A bit column's value is a bool, written as 1 or 0.
+                            object number = dr[dcc.Name];
+                            lValues.Add(number is bool ? ((bool)number ? "1" : "0") : Convert.ToString(number, CultureInfo.InvariantCulture));
                         } 
                         else if (IsBinary(dcc.DataType))
                         {
@@ -376,8 +379,6 @@ namespace ZenlaZa
                         else
                         {
                             // Only text values have quotes doubled; O'Brien becomes O''Brien.
-                            // Numeric values are written exactly as ToString gives them, under the
-                            // current culture.
                             lValues.Add(dr[dcc.Name].ToString().Replace("'", "''"));
                         }
                     }
@@ -389,6 +390,7 @@ namespace ZenlaZa
             string sql = string.Format(scriptTemp, lValues.ToArray());
             // The quoted form is replaced first so a null text column, templated as '{n}', becomes
             // NULL rather than 'NULL'. Swapping the two lines would leave the quotes in place.
+            sql = sql.Replace("N'DBTYPNULL'", "NULL");
             sql = sql.Replace("'DBTYPNULL'", "NULL");
             sql = sql.Replace("DBTYPNULL", "NULL");
 
@@ -411,7 +413,7 @@ namespace ZenlaZa
                 }
                 else
                 {
-                    scriptValues.Append("'{" + i + "}',");
+                    scriptValues.Append(UnicodePrefix(dcc) + "'{" + i + "}',");
                 }
 
                 i++;
@@ -438,15 +440,15 @@ namespace ZenlaZa
                 if (dcc.IsPrimaryKeyColumn)
                 {
                     condition.Append("[" + dcc.Name + "] = ");
-                    // Key conditions are unquoted only for numeric and date types. Binary keys
-                    // still get quotes, unlike the SET and VALUES lists.
-                    if (IsNumeric(dcc.DataType) || IsDatetime(dcc.DataType))
+                    // Key conditions are unquoted for numeric, date and binary types, as in the SET
+                    // and VALUES lists.
+                    if (IsNumeric(dcc.DataType) || IsDatetime(dcc.DataType) || IsBinary(dcc.DataType))
                     {
                         condition.Append("{" + i + "} AND ");
                     }
                     else
                     {
-                        condition.Append("'{" + i + "}' AND ");
+                        condition.Append(UnicodePrefix(dcc) + "'{" + i + "}' AND ");
                     }
                 }
                 else
@@ -458,7 +460,7 @@ namespace ZenlaZa
                     }
                     else
                     {
-                        script.Append("'{" + i + "}',");
+                        script.Append(UnicodePrefix(dcc) + "'{" + i + "}',");
                     }
                 }
                 i++;
@@ -485,13 +487,13 @@ namespace ZenlaZa
                 if (dcc.IsPrimaryKeyColumn)
                 {
                     condition.Append("[" + dcc.Name + "] = ");
-                    if (IsNumeric(dcc.DataType) || IsDatetime(dcc.DataType))
+                    if (IsNumeric(dcc.DataType) || IsDatetime(dcc.DataType) || IsBinary(dcc.DataType))
                     {
                         condition.Append("{" + i + "} AND ");
                     }
                     else
                     {
-                        condition.Append("'{" + i + "}' AND ");
+                        condition.Append(UnicodePrefix(dcc) + "'{" + i + "}' AND ");
                     }
                 }
                 i++;
@@ -501,6 +503,14 @@ namespace ZenlaZa
             condition.Replace("AND ", "", condition.Length - 5, 5);
             script.Append(condition.ToString());
             return script.ToString();
+        }
+
+        /// <summary>
+        /// N for the unicode types nchar, nvarchar and ntext, whose literals need it.
+        /// </summary>
+        private static string UnicodePrefix(DataCompareColumn dcc)
+        {
+            return dcc.DataType.ToLower().StartsWith("n") ? "N" : "";
         }
 
         protected override string EnableTableConstraints(List<DataCompareTable> tbs)
@@ -616,6 +626,15 @@ namespace ZenlaZa
             string query = string.Empty;
             return query;
         }
+
+        /// <summary>
+        /// Removes the script's rich text markers \par, \cf0 and \cf3. A marker is a whole
+        /// control word, so text such as C:\parts keeps its letters.
+        /// </summary>
+        internal static string RemoveRichText(string script)
+        {
+            return Regex.Replace(script, @"\\par(?![a-zA-Z])|\\cf[03](?![0-9])", "");
+        }
     }
 
     #region sql execute engine
@@ -646,16 +665,15 @@ namespace ZenlaZa
                     // already be split into their own entries.
                     if (_arrCmd[i] != "GO")
                     {
-                        // Trailing semicolons are trimmed and every "GO" substring is removed,
-                        // including GO inside identifiers or data, for example a value like
-                        // "GOOD".
-                        string cmdText = _arrCmd[i].TrimEnd(";".ToCharArray()).Replace("GO","");
+                        // Trailing semicolons are trimmed and a GO that starts the text or a line
+                        // of the script is removed; GO inside identifiers or data stays.
+                        string cmdText = Regex.Replace(_arrCmd[i].TrimEnd(";".ToCharArray()), @"(^|\\par)\s*GO(?=\s|\\|$)", "$1");
                         //Clears RTF tags since result messages don't require these tags.
-                        cmdText = cmdText.Replace("\\par", "").Replace("\\cf0", "").Replace("\\cf3", "");
+                        cmdText = SQLEngineBase.RemoveRichText(cmdText);
 
                         // Entries that end up empty after stripping, such as blank lines, are not
                         // sent to the server.
-                        if (cmdText != string.Empty)
+                        if (cmdText.Trim() != string.Empty)
                         {
                             cmd.CommandText = cmdText;
 
@@ -781,11 +799,12 @@ namespace ZenlaZa
 
             query = query + " FROM [" + t.Schema + "].[" + t.Name + "]";
 
-            // With no matching column type the condition is empty, which would leave a bare WHERE.
+            // With no matching column type the condition is empty, and the search finds no row.
             // Whether any column qualifies depends on the column types.
             if (t.SearchCondition.SearchPhrase != string.Empty)
             {
-                query = query + " WHERE " + GetSearchCondition(t);
+                string condition = GetSearchCondition(t);
+                query = query + " WHERE " + (condition == string.Empty ? "1 = 0" : condition);
             }
 
             return query;
@@ -801,8 +820,8 @@ namespace ZenlaZa
             string cond = string.Empty;
             int colCount = 0;
             string phrase = t.SearchCondition.SearchPhrase;
-            // Only the LIKE form has quotes doubled. The phrase has no % or _ added, so a plain
-            // match depends on the user typing the wildcards.
+            // Only the LIKE form has quotes doubled. Non-exact search wraps it in %, so the phrase
+            // is found anywhere in the value.
             string likePhrase = phrase == null ? null : phrase.Replace("'", "''");
             decimal number;
             // Numeric columns are compared only when the whole phrase parses as an
@@ -850,7 +869,7 @@ namespace ZenlaZa
                             cond += " OR ";
                         }
 
-                        cond += "[" + c.Name + "] like '" + likePhrase + "'";
+                        cond += "[" + c.Name + "] like '%" + likePhrase + "%'";
                         colCount++;
                     }
                 }

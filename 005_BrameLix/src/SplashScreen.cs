@@ -42,6 +42,10 @@ namespace BrameLix
         private Label StatusLabel;
         private ProgressBar progressBar;
         private static Color TransparentKey;
+        /// <summary>
+        /// Set once the splash thread has loaded the form, so its handle exists for Invoke.
+        /// </summary>
+        private static readonly ManualResetEvent Loaded = new ManualResetEvent(false);
         #endregion
 
 
@@ -203,6 +207,7 @@ namespace BrameLix
         /// <summary>
         /// A background thread does not keep the process alive. Current must be read before this
         /// call, because ShowForm runs SplashScreenForm, which stays null until Current creates it.
+        /// It returns once the form is loaded, so later calls from this thread go through Invoke.
         /// </summary>
         public void ShowSplashScreen()
         {
@@ -212,6 +217,7 @@ namespace BrameLix
                 Name = "SplashScreenThread"
             };
             SplashScreenThread.Start();
+            Loaded.WaitOne();
         }
 
         /// <summary>
@@ -219,6 +225,7 @@ namespace BrameLix
         /// </summary>
         private void SplashScreen_Load(object sender, EventArgs e)
         {
+            Loaded.Set();
             if (SetFade)
             {
                 FadeMode = true;

@@ -136,9 +136,11 @@ namespace LorbeNia.DBTyp.Forms
             {
                 // Acts on the shared Default instance, not on the values currently shown in the
                 // controls. Under Mono, Reset restores only the values the instance has loaded, so
-                // reading one setting loads them all first.
+                // reading one setting loads them all first. The controls then show the defaults,
+                // so OK or Apply keeps them.
                 object loaded = CommonSettings.Default.SchemaIncludeHeader;
                 CommonSettings.Default.Reset();
+                dlgOptions_Load(this, EventArgs.Empty);
             }
         }
 

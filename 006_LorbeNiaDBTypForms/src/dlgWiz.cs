@@ -763,10 +763,18 @@ namespace LorbeNia.DBTyp.Forms
 		private void EndCompareDBSchema(System.IAsyncResult result)
 		{
 			// The delegate itself was passed as the state object to BeginInvoke. EndInvoke must be
-			// called once per BeginInvoke and rethrows any exception thrown by the call.
+			// called once per BeginInvoke and rethrows any exception thrown by the call; that
+			// failure is shown on the comparing page, and Next stays disabled.
 			CompareDBSchemaDelegate del = (CompareDBSchemaDelegate)result.AsyncState;		
 		
-			del.EndInvoke(result);
+			try
+			{
+				del.EndInvoke(result);
+			}
+			catch (System.Exception ex)
+			{
+				this.BeginInvoke((MethodInvoker)delegate { lblComparing.Text = ex.Message; this.progressDisk.Visible = false; });
+			}
 		}
 		#endregion
 
@@ -803,8 +811,8 @@ namespace LorbeNia.DBTyp.Forms
 				}
 				wizardSchemaSync.NextEnabled = false;
 				lblSyncMessage.Text = "Synchronizing...";
+				// Next is enabled again once the synchronization has ended.
 				WizardSynchronizeSchemas();
-				wizardSchemaSync.NextEnabled = true;
 			}
 		}
 
@@ -832,14 +840,22 @@ namespace LorbeNia.DBTyp.Forms
 			// connection.
 			string[] scriptCommandStatements = dbSource.SyncCmd.ToArray();
 			ZenlaZa.SQLExecuteFactory.GetSQLExecuteEngine(dbDestination.ConnectionInfo,scriptCommandStatements).Execute();
-			this.BeginInvoke((MethodInvoker)delegate { lblSyncMessage.Text = "Synchronization finished"; });
+			this.BeginInvoke((MethodInvoker)delegate { lblSyncMessage.Text = "Synchronization finished"; wizardSchemaSync.NextEnabled = true; });
 		}
 
 		private void EndSyncDBSchema(System.IAsyncResult result)
 		{
 			SyncDBSchemaDelegate del = (SyncDBSchemaDelegate)result.AsyncState;		
 		
-			del.EndInvoke(result);
+			// A failed synchronization is shown on the syncing page, and Next leads on.
+			try
+			{
+				del.EndInvoke(result);
+			}
+			catch (System.Exception ex)
+			{
+				this.BeginInvoke((MethodInvoker)delegate { lblSyncMessage.Text = ex.Message; wizardSchemaSync.NextEnabled = true; });
+			}
 		}
 		#endregion Assinhronously SchemaSync
 		#region Asynchronously Compare Schemas

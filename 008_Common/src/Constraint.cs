@@ -17,6 +17,10 @@ namespace Common
         private ConstraintColumnCollection _columns;
         private ConstraintColumnCollection _referencedColumns;
         private string _referencedTableName;
+        /// <summary>
+        /// One generator for every PRIMARY key name, so each gets its own suffix.
+        /// </summary>
+        private static readonly Random _primarySuffix = new Random();
 
 
         /// <summary>
@@ -377,11 +381,9 @@ namespace Common
                     string UniqueName = "";
                     if (Name == "PRIMARY")
                     {
-                        // The fixed seed makes Next return the same value on every call and every
-                        // run. That value lies in 0 to 1000010, because the upper bound passed to
-                        // Next is exclusive.
-                        Random ra = new Random(11);
-                        int nt = ra.Next(1000011);
+                        // The shared generator gives each key its own value, in 0 to 1000010
+                        // because the upper bound passed to Next is exclusive.
+                        int nt = _primarySuffix.Next(1000011);
                         UniqueName = "_" + nt.ToString();
                     }
                     script += ", " +

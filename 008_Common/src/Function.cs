@@ -306,7 +306,7 @@ namespace Common
         /// </summary>
         public string SQLCreateMYSQL2MSSQL()
         {
-            string strSql = "CREATE FUNCTION [dbo].[" + Name + "] RETURNS " + DataType + " AS BEGIN END;";
+            string strSql = "CREATE FUNCTION [dbo].[" + Name + "] () RETURNS " + DataType + " AS BEGIN END;";
             return strSql;
         }
 

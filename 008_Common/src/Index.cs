@@ -523,8 +523,8 @@ namespace Common
 				return string.Empty;
 
 			// Oracle names are left unquoted, so they are passed through in whatever case they
-			// already have.
-			string sql = @"\cf3 CREATE " + IndexType + @" INDEX \cf0 " + Name + @" \cf3 ON \cf0 " + TableName + "(";
+			// already have. The source's index kind has no Oracle form and is left out.
+			string sql = @"\cf3 CREATE INDEX \cf0 " + Name + @" \cf3 ON \cf0 " + TableName + "(";
 
 			int i = 0;
 
@@ -550,7 +550,8 @@ namespace Common
 			if (IsPrimaryKey)
 				return string.Empty;
 
-			string sql = @"\cf3 CREATE " + IndexType + @" INDEX \cf0 " + Name + @" \cf3 ON \cf0 " + TableName + "(";
+			// The MySQL index method has no Oracle form and is left out.
+			string sql = @"\cf3 CREATE INDEX \cf0 " + Name + @" \cf3 ON \cf0 " + TableName + "(";
 
 			int i = 0;
 

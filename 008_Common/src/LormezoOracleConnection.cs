@@ -28,8 +28,8 @@ namespace Common
 			// throws NullReferenceException.
 			_al = Assembly.LoadWithPartialName("Oracle.DataAccess");
 			_type = _al.GetType("Oracle.DataAccessClient.OracleConnection");
-			// The connection string stored here is never handed to the created instance.
-			_instance = Activator.CreateInstance(_type);
+			// The instance is created with the connection string, so Open connects to it.
+			_instance = Activator.CreateInstance(_type, _connectionString);
 		}
 
 		#endregion

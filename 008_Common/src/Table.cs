@@ -627,7 +627,7 @@ namespace Common
                 }
                 else
                 {
-                    if (constraint.Type != ConstraintType.CHECK || constraint.Type != ConstraintType.DEFAULT)
+                    if (constraint.Type != ConstraintType.CHECK && constraint.Type != ConstraintType.DEFAULT)
                     {
                         if (index == 0)
                         {
@@ -961,7 +961,7 @@ namespace Common
             {
                 if (constraint.Type != ConstraintType.FOREIGN_KEY)
                 {
-                    if (constraint.Type != ConstraintType.CHECK || constraint.Type != ConstraintType.DEFAULT)
+                    if (constraint.Type != ConstraintType.CHECK && constraint.Type != ConstraintType.DEFAULT)
                     {
                         sql += constraint.SQLScript(ScriptMode.ORACLE2MYSQL);
                     }

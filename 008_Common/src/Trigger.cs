@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 
 namespace Common
@@ -21,10 +22,13 @@ namespace Common
 
         /// <summary>
         /// Parameterless constructor kept private so the type still has one for XML serialization
-        /// while code must supply a name.
+        /// while code must supply a name. Its text fields start empty, as in the named one.
         /// </summary>
         private Trigger()
         {
+            _definition = string.Empty;
+            _description = string.Empty;
+            _body = string.Empty;
         }
 
         public Trigger(string name)
@@ -103,7 +107,7 @@ namespace Common
             {                
                 // Keywords are found in a lowercase copy, but the cut is made on the original so
                 // the body keeps its case.
-                string temp = value.ToLower();
+                string temp = value.ToLowerInvariant();
                 int index;
 
                 index = temp.IndexOf("create", 0);
@@ -112,9 +116,10 @@ namespace Common
                     index = temp.IndexOf("trigger", index + 1);
                     if (index > -1)
                     {
-                        // Takes the first "as" after "trigger", even inside a name; for "CREATE
-                        // TRIGGER t AS SELECT 1" the index lands on " SELECT 1".
-                        index = temp.IndexOf("as", index + 1);
+                        // Takes the first whole word "as" after "trigger"; for "CREATE TRIGGER t AS
+                        // SELECT 1" the index lands on " SELECT 1".
+                        Match asWord = Regex.Match(temp.Substring(index + 1), @"\bas\b");
+                        index = asWord.Success ? index + 1 + asWord.Index : -1;
                         if (index > -1)
                         {
                             index = index + 2;
@@ -135,21 +140,22 @@ namespace Common
             }
         }
         /// <summary>
-        /// Scans _definition for "create", then "view", then "as", not "trigger"; same cut and CRLF
-        /// rule as the setter.
+        /// Scans _definition for "create", then "trigger", then "as"; same cut and CRLF rule as the
+        /// setter.
         /// </summary>
         private void GetBodyDefinition()
         {
-            string temp = this._definition.ToLower();
+            string temp = this._definition.ToLowerInvariant();
             int index;
             
             index = temp.IndexOf("create", 0);
             if (index > -1)
             {
-                index = temp.IndexOf("view", index + 1);
+                index = temp.IndexOf("trigger", index + 1);
                 if (index > -1)
                 {
-                    index = temp.IndexOf("as", index + 1);
+                    Match asWord = Regex.Match(temp.Substring(index + 1), @"\bas\b");
+                    index = asWord.Success ? index + 1 + asWord.Index : -1;
                     if (index > -1)
                     {
                         index = index + 2;
@@ -451,8 +457,8 @@ namespace Common
 
         public string SQLAlterMYSQL2MSSQL()
         {
-            // Emits ALTER VIEW, not ALTER TRIGGER, over the raw definition.
-            return "\\par \\cf3 ALTER VIEW \\cf0 [dbo].[" + _name + "] \\cf3 AS \\cf0 " + this._definition + ";";
+            // Emits ALTER TRIGGER over the raw definition.
+            return "\\par \\cf3 ALTER TRIGGER \\cf0 [dbo].[" + _name + "] \\cf3 AS \\cf0 " + this._definition + ";";
         }
         #endregion
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 
 namespace Common
@@ -72,7 +73,7 @@ namespace Common
             {                
                 // Keywords are found in a lowercase copy, but the cut is made on the original so
                 // the body keeps its case.
-                string temp = value.ToLower();
+                string temp = value.ToLowerInvariant();
                 int index;
 
                 index = temp.IndexOf("create", 0);
@@ -81,9 +82,10 @@ namespace Common
                     index = temp.IndexOf("view", index + 1);
                     if (index > -1)
                     {
-                        // Takes the first "as" after "view"; for "create view v as select 1" the
-                        // body becomes " select 1".
-                        index = temp.IndexOf("as", index + 1);
+                        // Takes the first whole word "as" after "view"; for "create view v as
+                        // select 1" the body becomes " select 1".
+                        Match asWord = Regex.Match(temp.Substring(index + 1), @"\bas\b");
+                        index = asWord.Success ? index + 1 + asWord.Index : -1;
                         if (index > -1)
                         {
                             index = index + 2;
@@ -105,7 +107,7 @@ namespace Common
         }
         private void GetBodyDefinition()
         {
-            string temp = this._definition.ToLower();
+            string temp = this._definition.ToLowerInvariant();
             int index;
             
             index = temp.IndexOf("create", 0);
@@ -114,7 +116,8 @@ namespace Common
                 index = temp.IndexOf("view", index + 1);
                 if (index > -1)
                 {
-                    index = temp.IndexOf("as", index + 1);
+                    Match asWord = Regex.Match(temp.Substring(index + 1), @"\bas\b");
+                    index = asWord.Success ? index + 1 + asWord.Index : -1;
                     if (index > -1)
                     {
                         index = index + 2;

@@ -87,7 +87,7 @@ select
 									2 as COMPARED
 					FROM INFORMATION_SCHEMA.COLUMNS c inner join INFORMATION_SCHEMA.TABLES t on c.table_catalog = t.table_catalog
 							and c.table_schema = t.table_schema and c.table_name = t.table_name and t.table_type = 'BASE TABLE'
-					INNER JOIN SYSOBJECTS ST ON  C.TABLE_NAME = ST.[NAME] and ST.[TYPE] = 'U'
+					INNER JOIN SYSOBJECTS ST ON  C.TABLE_NAME = ST.[NAME] and USER_NAME(ST.[UID]) = C.TABLE_SCHEMA and ST.[TYPE] = 'U'
 	                INNER JOIN SYSCOLUMNS SC ON ST.[ID] = SC.[ID] AND SC.[COLID] = C.[ORDINAL_POSITION]
 					LEFT OUTER JOIN information_Schema.table_Constraints tc on t.table_catalog = tc.table_catalog and t.table_schema = tc.table_schema
 						and t.table_name = tc.table_name and tc.constraint_type = 'PRIMARY KEY'
@@ -104,8 +104,7 @@ select
 
         protected override void Execute(IDbDataAdapter da)
         {
-			// Any failure is swallowed and Fill is abandoned, so callers get an empty or partly
-			// filled table instead of an exception.
+			// A failure reaches the caller, which must not compare a partly filled table.
 			try
 			{
 				((SqlDataAdapter)da).SelectCommand.CommandTimeout = 0;
@@ -113,7 +112,7 @@ select
 			}
 			catch(Exception ex)
 			{
-				return;
+				throw;
 			}
         }
     }

@@ -22,7 +22,7 @@ namespace MSSQLSchema
     INNER JOIN sys.[indexes] i ON t.[object_id] = i.[object_id]
     INNER JOIN sys.[index_columns] ic ON t.[object_id] = ic.[object_id] AND i.[index_id] = ic.[index_id]
     INNER JOIN sys.[columns] c ON t.[object_id] = c.[object_id] AND ic.[column_id] = c.[column_id]
-    where i.[type] > 0
+    where i.[type] > 0 AND ic.[is_included_column] = 0
     ORDER BY [TABLE_SCHEMA], [TABLE_NAME], [INDEX_NAME], ic.[index_column_id]
 ELSE
 	SELECT t.TABLE_SCHEMA, t.TABLE_NAME, I.[name] AS INDEX_NAME, 

@@ -25,12 +25,15 @@ ELSE
 			    ELSE 'NONCLUSTERED'
 			    END,
     IS_PRIMARY_KEY = CASE
-	    WHEN c.TABLE_NAME IS NOT NULL THEN 1
+	    WHEN c.CONSTRAINT_TYPE = 'PRIMARY KEY' THEN 1
 	    ELSE 0
 	    END, 
-    IS_UNIQUE_CONSTRAINT = INDEXPROPERTY(I.[Id], I.[name], 'IsUnique'), 2 AS COMPARED 
+    IS_UNIQUE_CONSTRAINT = CASE
+	    WHEN c.CONSTRAINT_TYPE = 'UNIQUE' THEN 1
+	    ELSE 0
+	    END, 2 AS COMPARED 
     FROM sysindexes I inner join sysobjects o on I.Id = o.Id 
-    INNER JOIN Information_schema.tables t on o.[name] = t.[TABLE_NAME]
+    INNER JOIN Information_schema.tables t on o.[name] = t.[TABLE_NAME] AND USER_NAME(o.[uid]) = t.[TABLE_SCHEMA]
     LEFT OUTER JOIN [INFORMATION_SCHEMA].TABLE_CONSTRAINTS c ON 
 	    [t].[TABLE_SCHEMA] = [c].[TABLE_SCHEMA] AND [t].[TABLE_NAME] = [c].[TABLE_NAME] AND i.[name] = c.[CONSTRAINT_NAME]
     WHERE o.[type] = 'U' AND I.[Indid] BETWEEN 1 AND 254 AND (I.[status] & 64) = 0

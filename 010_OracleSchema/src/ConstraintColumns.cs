@@ -14,15 +14,15 @@ namespace OracleSchema
 	{
 		protected string _sql;
 
-		public ConstraintColumns(DBConnectionInfo connectionInfo) : base(connectionInfo)
+		public ConstraintColumns(DBConnectionInfo connectionInfo) : this(new DataSet(), connectionInfo)
 		{
 		}
 
 		public ConstraintColumns(DataSet ds, DBConnectionInfo connectionInfo)
             : base(ds, connectionInfo)
 		{
-			// The query is only assigned in the DataSet constructor, so an instance built with
-			// just the connection info keeps _sql null. C1 is matched on POSITION so that each
+			// The connection-only constructor comes here with a new DataSet, so every instance has
+			// its query. C1 is matched on POSITION so that each
 			// column of a composite foreign key pairs with the referenced key column in the same
 			// position.
 			_sql =
@@ -34,6 +34,7 @@ CASE T.CONSTRAINT_TYPE
 	WHEN 'P' THEN 'PRIMARY KEY'
 	WHEN 'C' THEN 'CHECK'
 	WHEN 'R' THEN 'FOREIGN KEY'
+	WHEN 'U' THEN 'UNIQUE'
 	ELSE T.CONSTRAINT_TYPE
 END AS CONSTRAINT_TYPE, 
 C.COLUMN_NAME, 

@@ -13,7 +13,7 @@ namespace OracleSchema
 	{
 		protected new string _sql;
 
-		public DataConstraintColumns(DBConnectionInfo connectionInfo) : base(connectionInfo)
+		public DataConstraintColumns(DBConnectionInfo connectionInfo) : this(new DataSet(), connectionInfo)
 		{
 		}
 
@@ -34,9 +34,7 @@ namespace OracleSchema
 
         protected override IDbDataAdapter GetDataAdapter()
         {
-            // The one-argument constructor leaves this field null, so the code falls back to the
-            // base query. The base query is also null on that path, because the base assigns it
-            // only in its DataSet constructor.
+            // Both constructors set this field; the base query stays the fallback.
             return new OracleDataAdapter(_sql ?? base._sql, _connectionInfo.connectionString);
         }
 	}

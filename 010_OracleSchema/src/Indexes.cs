@@ -6,14 +6,13 @@ using Common;
 namespace OracleSchema
 {
 	/// <summary>
-	/// Both flags are taken from UNIQUENESS alone, so every unique index, including one that backs
-	/// a primary key, is reported as both a primary key and a unique constraint.
+	/// IS_PRIMARY_KEY is set for the index that backs a primary key constraint. IS_UNIQUE_CONSTRAINT
+	/// is taken from UNIQUENESS alone, so every unique index is reported as a unique constraint.
 	/// </summary>
 	public class Indexes : MideNor.Indexes
 	{
 		protected string _sql = @"SELECT I.TABLE_OWNER AS TABLE_SCHEMA, I.TABLE_NAME, I.INDEX_NAME, I.INDEX_TYPE, 
- CASE UNIQUENESS
-    WHEN 'UNIQUE' THEN 1
+ CASE WHEN EXISTS (SELECT 1 FROM USER_CONSTRAINTS C WHERE C.INDEX_NAME = I.INDEX_NAME AND C.CONSTRAINT_TYPE = 'P') THEN 1
     ELSE 0
   END AS IS_PRIMARY_KEY, 
   CASE UNIQUENESS

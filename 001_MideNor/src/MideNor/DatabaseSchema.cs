@@ -568,11 +568,11 @@ namespace MideNor
 
           #region constraints
 
-          // The row filter quotes the schema and table names directly into the expression.
+          // The row filter quotes the schema and table names, their apostrophes doubled.
           DataView dvConstraints =
               new DataView(DSConstraints.Table,
-                  "TABLE_SCHEMA = '" + tbl.Schema + "' AND TABLE_NAME = '"
-                      + tbl.Name + "'", "",
+                  "TABLE_SCHEMA = '" + tbl.Schema.Replace("'", "''") + "' AND TABLE_NAME = '"
+                      + tbl.Name.Replace("'", "''") + "'", "",
                   DataViewRowState.CurrentRows);
 
           if (tbl.Compared != ComparedEnum.DoNotCompare) 
@@ -747,8 +747,8 @@ namespace MideNor
           {
             DataView dvIndexes =
                 new DataView(DSIndexes.Table,
-                    "TABLE_SCHEMA = '" + tbl.Schema + "' AND TABLE_NAME = '"
-                        + tbl.Name + "'", "", DataViewRowState.CurrentRows);
+                    "TABLE_SCHEMA = '" + tbl.Schema.Replace("'", "''") + "' AND TABLE_NAME = '"
+                        + tbl.Name.Replace("'", "''") + "'", "", DataViewRowState.CurrentRows);
 
             if (tbl.Compared != ComparedEnum.DoNotCompare) 
             {
@@ -1323,10 +1323,14 @@ namespace MideNor
       LockExcludedObjects();
       dbCompareTo.LockExcludedObjects();
 
-      // The script starts over, but _syncCmd is not cleared here.
+      // The scripts and SyncCmd of both sides start over.
       _sql = null;
       _sql = new StringBuilder();
+      _syncCmd = null;
+      dbCompareTo._sql = new StringBuilder();
+      dbCompareTo._syncCmd = null;
       _dbCompareToConnectionInfo = dbCompareTo.ConnectionInfo;
+      dbCompareTo._dbCompareToConnectionInfo = ConnectionInfo;
       _mode = GetComparedMode(this.ServerType, dbCompareTo.ServerType);
       _invertMode = GetComparedMode(dbCompareTo.ServerType, this.ServerType);
 
@@ -1604,14 +1608,14 @@ namespace MideNor
 
         strHeader += DateTime.Now.ToString() + ".";
 
-        // Only this side's server name has its backslashes doubled, so that a name such as
-        // host\inst survives as RTF text. The compared server's name is inserted unchanged.
+        // Both server names have their backslashes doubled, so that a name such as host\inst
+        // survives as RTF text.
         strHeader += string.Format(@"\par This SQL Script is result of comparison \par {0}: {1}.{2} and {3}: {4}.{5} \par */ \cf0 \par ",            
                          _dbConnectionInfo.serverType,
-                         _dbConnectionInfo.Server.Replace("\\\\","\\\\\\\\"),
+                         _dbConnectionInfo.Server.Replace("\\", "\\\\"),
                          _dbConnectionInfo.Database, 
                          _dbCompareToConnectionInfo.serverType,
-                         _dbCompareToConnectionInfo.Server, 
+                         _dbCompareToConnectionInfo.Server.Replace("\\", "\\\\"), 
                          _dbCompareToConnectionInfo.Database);
         _sql.Insert(0, strHeader);
       }
@@ -1705,8 +1709,8 @@ namespace MideNor
 
     /// <summary>
     /// Adds a copy of a row from the other DataSet to this one, marked DropInTarget. If this
-    /// DataSet lacks the table, a table with the same column names and types is created first,
-    /// without a primary key.
+    /// DataSet lacks the table, a table with the same column names, types and primary key is
+    /// created first.
     /// </summary>
     protected void UpdateDeletedRows(DataRow dr) 
     {
@@ -1719,6 +1723,7 @@ namespace MideNor
           DataColumn dcTemp = dr.Table.Columns[i];
           dtTemp.Columns.Add(dcTemp.ColumnName, dcTemp.DataType);
         }
+        dtTemp.PrimaryKey = Array.ConvertAll(dr.Table.PrimaryKey, c => dtTemp.Columns[c.ColumnName]);
 
         DataSet.Tables.Add(dtTemp);
       }
@@ -2076,8 +2081,9 @@ namespace MideNor
         {
           if (schm.Compared == ComparedEnum.New) 
           {
-            // tmpSql is assigned here but never appended to _sql or SyncCmd.
             tmpSql = schm.SQLScript(_mode, true);
+            _sql.Append(tmpSql);
+            _syncCmd.Add(tmpSql);
             containsSchema = true;
           }
         }

@@ -81,6 +81,8 @@ namespace Clearly
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
+            // A blank row from NewItem names no object type, so there is nothing to browse.
+            if (!(this.SelectedItem is DBObjectType)) return;
             this.iBrowser.ObjectType = (DBObjectType) this.SelectedItem;
             ArrayList arr = this.iBrowser.Value;
         }
@@ -204,8 +206,10 @@ namespace Clearly
             {
                 Object selected = this.SelectedItem;
                 index = this.SelectedIndex;
+                bool isChecked = GetItemChecked(index);
                 Items.RemoveAt(index);
                 Items.Insert(index - 1, selected);
+                SetItemChecked(index - 1, isChecked);
                 // Selection is set again after the move so it follows the item.
                 this.SelectedIndex = index - 1;
             }
@@ -217,8 +221,10 @@ namespace Clearly
             if (index > -1 && index + 1 < Items.Count)
             {
                 Object selected = this.SelectedItem;
+                bool isChecked = GetItemChecked(index);
                 Items.RemoveAt(index);
                 Items.Insert(index + 1, selected);
+                SetItemChecked(index + 1, isChecked);
                 this.SelectedIndex = index + 1;
             }
         }

@@ -31,11 +31,13 @@ namespace VALRETECControls
 			get
 			{
 				ArrayList returnValue = new ArrayList();
-				dlgDBObjectSelection dlg = new dlgDBObjectSelection(_objectType);
-				if (dlg.ShowDialog()== DialogResult.OK)
+				using (dlgDBObjectSelection dlg = new dlgDBObjectSelection(_objectType))
 				{
-					returnValue = dlg.SelectedObjects;
-					return returnValue;
+					if (dlg.ShowDialog()== DialogResult.OK)
+					{
+						returnValue = dlg.SelectedObjects;
+						return returnValue;
+					}
 				}
 				return null;
 			}

@@ -37,9 +37,8 @@ namespace DBTYPCmd
             if (!Directory.Exists(logFolder))
                 Directory.CreateDirectory(logFolder);
 
-            // "hh" is the 12-hour clock, so runs at 01:00 and 13:00 on the same day with the same
-            // project name produce the same file name and append to one file.
-            _logPath = _projectName + "_" + DateTime.Now.ToString("yyMMddhhmmss") + _logExtension;
+            // The 24-hour clock keeps names apart and in time order.
+            _logPath = _projectName + "_" + DateTime.Now.ToString("yyMMddHHmmss") + _logExtension;
             _logPath = Path.Combine(logFolder,_logPath);
             
         }

@@ -18,9 +18,7 @@ namespace DBTYPCmd
                 return 1;
             }
 
-            // An empty argument makes Substring(0,1) throw, so "" is not reported as a missing
-            // delimiter.
-            if (args[0].Substring(0,1) != "-")
+            if (!args[0].StartsWith("-"))
             {
                 Console.WriteLine("Parameters delimiters missing.");
                 return 1;
@@ -38,7 +36,7 @@ namespace DBTYPCmd
             string command = "DB"; //default mode
             if (args.Length == 2)
             {
-                if (args[1].Substring(0, 1) != "-")
+                if (!args[1].StartsWith("-"))
                 {
                     Console.WriteLine("Parameters delimiters missing.");
                     return 1;

@@ -247,6 +247,7 @@ namespace DBTYPCmd
             }
             catch (Exception ex)
             {
+                ReportError("Can not write schema script", ex);
             }
         }
 
@@ -260,6 +261,7 @@ namespace DBTYPCmd
             }
             catch (Exception ex)
             {
+                ReportError("Can not synchronize schema", ex);
             }
         }
 
@@ -347,6 +349,7 @@ namespace DBTYPCmd
             }
             catch (Exception ex)
             {
+                ReportError("Can not read source data", ex);
             }
 
             if (_sqlExecuteGetStructuresOfOtherQueries != null)
@@ -366,7 +369,7 @@ namespace DBTYPCmd
             }
 
             // A failed or empty read on either side ends this definition with no scripts. A source
-            // read failure is swallowed above, while a target read failure is not caught here and
+            // read failure is reported above, while a target read failure is not caught here and
             // reaches Execute's catch.
             if (dsRes1 == null || dsRes2 == null)
             {
@@ -445,6 +448,7 @@ namespace DBTYPCmd
             }
             catch (Exception ex)
             {
+                ReportError("Can not write data script", ex);
             }
         }
 
@@ -457,8 +461,19 @@ namespace DBTYPCmd
             }
             catch (Exception ex)
             {
+                ReportError("Can not synchronize data", ex);
             }
             _syncDataCommands.Clear();
+        }
+
+        /// <summary>
+        /// Prints a failure of one step and writes it to the project's log; the run goes on with
+        /// the next step.
+        /// </summary>
+        private void ReportError(string message, Exception ex)
+        {
+            Console.WriteLine(message + ": " + ex.Message);
+            _log.Write(message + System.Environment.NewLine + ex.Message);
         }
 
         /// <summary>
@@ -587,6 +602,9 @@ namespace DBTYPCmd
                             if (dictErrorMappings.ContainsKey(dctDestTable))
                             {
                                 dictErrorMappings.TryGetValue(dctDestTable, out existingTables);
+                                // A missing column left a null list; the first source table starts it.
+                                if (existingTables == null)
+                                    existingTables = new List<DataCompareTable> { dctSrc };
                                 existingTables.Add(new DataCompareTable(dctDestTable.Schema, dctDestTable.Name, dctDestTable.Condition));
                                 dictErrorMappings.Remove(dctDestTable);
                                 dictErrorMappings.Add(dctDestTable, existingTables);

@@ -162,7 +162,8 @@ namespace DBTyp2.Controls
 		}
 		/// <summary>
 		/// Searches only two levels: a root whose FullPath is the first segment, then its direct
-		/// children against the first two segments. Further segments are ignored. Returns the first
+		/// children against the first two segments. Further segments are ignored, and a path of
+		/// one segment finds nothing. Returns the first
 		/// such child whose Tag is ISQLScriptable, otherwise null.
 		/// </summary>
 		public ISQLScriptable GetSQLTagByPath(string sNodePath, string sPathSeparator)
@@ -173,7 +174,7 @@ namespace DBTyp2.Controls
 			
 			foreach (TreeNode node in this.Nodes)
 			{
-				if (node.FullPath == _sNodePath)
+				if (node.FullPath == _sNodePath && Nodes.Length > 1)
 				{
 					iIndex++;
 					_sNodePath = _sNodePath + this.PathSeparator + Nodes[iIndex];
@@ -209,7 +210,7 @@ namespace DBTyp2.Controls
 			
 			foreach (TreeNode node in this.Nodes)
 			{
-				if (node.FullPath == _sNodePath)
+				if (node.FullPath == _sNodePath && Nodes.Length > 1)
 				{
 					iIndex++;
 					_sNodePath = _sNodePath + this.PathSeparator + Nodes[iIndex];
