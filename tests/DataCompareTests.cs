@@ -46,22 +46,30 @@ INSERT INTO tag VALUES (2, 'b');";
             return path;
         }
 
+        /// <summary>
+        /// Runs act under de-DE, whose decimal separator is a comma.
+        /// </summary>
+        internal static void InCommaCulture(Action act)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                act();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
         [Fact]
         public void FileModeScriptsDeleteUpdateAndInsert()
         {
             string project = WriteProject("dbtyp_dfile", MariaDb.Create("dbtyp_dfile_src", Source), MariaDb.Create("dbtyp_dfile_dst", Target));
             string output;
             // Numbers are written the same under a culture whose decimal separator is a comma.
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                Assert.Equal(0, CmdTests.RunCmd(out output, "-" + project, "-FILE"));
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
+            InCommaCulture(() => Assert.Equal(0, CmdTests.RunCmd(out output, "-" + project, "-FILE")));
             string[] sql = File.ReadAllLines(Path.ChangeExtension(project, null) + "_data.sql");
             Assert.Equal(new[] {
                 "START TRANSACTION;",

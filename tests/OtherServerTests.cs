@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
-using System.Threading;
 using System.Text.RegularExpressions;
 using Common;
 using MideNor;
@@ -92,7 +90,14 @@ namespace Tests
             target.TableName = "[t].[item]";
             target.Rows.Add(1, "its");
             target.Rows.Add(3, "gone");
-            DataSet res = DataCompareTests.Compare(source, target, out dst);
+            return Script(server, DataCompareTests.Compare(source, target, out dst), dst);
+        }
+
+        /// <summary>
+        /// The statements the server's data engine scripts for a compared result.
+        /// </summary>
+        static List<string> Script(DBServerType server, DataSet res, DataCompareTable dst)
+        {
             List<string> sql = new List<string>();
             SQLDataCompareEngine engine = SQLDataCompareEngine.GetDataCompareEngine(server);
             engine.RowScripted += delegate(object sender, RowScriptedEventArgs e) { sql.Add(e.SQL); };
@@ -122,12 +127,7 @@ namespace Tests
             dtTarget.TableName = "[t].[item]";
             dtSource.Rows.Add(new object[] { 1 }.Concat(source).ToArray());
             dtTarget.Rows.Add(new object[] { 1 }.Concat(target).ToArray());
-            DataSet res = DataCompareTests.Compare(dtSource, dtTarget, src, dst);
-            List<string> sql = new List<string>();
-            SQLDataCompareEngine engine = SQLDataCompareEngine.GetDataCompareEngine(server);
-            engine.RowScripted += delegate(object sender, RowScriptedEventArgs e) { sql.Add(e.SQL); };
-            engine.ScriptData(res, new List<DataCompareTable> { dst });
-            return sql;
+            return Script(server, DataCompareTests.Compare(dtSource, dtTarget, src, dst), dst);
         }
 
         [Fact]
@@ -144,19 +144,13 @@ namespace Tests
             Assert.Contains("INSERT INTO item (id,name) VALUES (2,'new');", oracle);
 
             // Each type is written as its server's literal, whatever the culture.
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
+            DataCompareTests.InCommaCulture(() =>
             {
                 Assert.Contains("UPDATE [t].[item] SET [flag] = 1,[amount] = 1.5,[label] = N'\u03a9' WHERE [id] = 1 ;",
                     ScriptTyped(DBServerType.SQLServer, new[] { "bit", "decimal", "nvarchar" }, new object[] { true, 1.5m, "\u03a9" }, new object[] { false, 2m, "x" }));
                 Assert.Contains("UPDATE item SET flag = TO_TIMESTAMP('2020-01-02 03:04:05.0000000', 'YYYY-MM-DD HH24:MI:SS.FF7'),amount = 1.5,label = HEXTORAW('0A') WHERE id = 1 ;",
                     ScriptTyped(DBServerType.Oracle, new[] { "timestamp", "number", "blob" }, new object[] { new DateTime(2020, 1, 2, 3, 4, 5), 1.5m, new byte[] { 10 } }, new object[] { DateTime.MinValue, 2m, new byte[] { 11 } }));
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
-            }
+            });
 
             DataCompareTable item = DataCompareTests.Mapped("shop");
             Assert.Equal("SELECT [id], [name] FROM [shop].[item]", SQLQueryGeneratorFactory.GetSQLQueryGenerator(DBServerType.SQLServer).GenerateQueries(new List<DataCompareTable> { item })[0].Query);
