@@ -249,41 +249,41 @@ namespace MideNor
       if (_compareTables) {
         // Columns link to their table by (TABLE_SCHEMA, TABLE_NAME). This assumes the Table
         // DataTable's primary key is exactly those two columns in that order.
-        DataColumn[] columns1 = new DataColumn[2];
-        columns1[0] =
+        DataColumn[] columnKey = new DataColumn[2];
+        columnKey[0] =
             _ds.Tables[DBObjectType.COLUMNS.ToString()].Columns["TABLE_SCHEMA"];
-        columns1[1] =
+        columnKey[1] =
             _ds.Tables[DBObjectType.COLUMNS.ToString()].Columns["TABLE_NAME"];
         DataRelation FKTablesXColumns =
             new DataRelation("FKTablesXColumns",
             _ds.Tables[DBObjectType.TABLES.ToString()].PrimaryKey,
-            columns1);
+            columnKey);
 
         _ds.Relations.Add(FKTablesXColumns);
 
-        DataColumn[] columns2 = new DataColumn[2];
-        columns2[0] =
+        DataColumn[] constraintKey = new DataColumn[2];
+        constraintKey[0] =
             _ds.Tables[DBObjectType.CONSTRAINTS.ToString()].Columns[
                 "TABLE_SCHEMA"];
-        columns2[1] =
+        constraintKey[1] =
             _ds.Tables[DBObjectType.CONSTRAINTS.ToString()].Columns["TABLE_NAME"];
         DataRelation FKTablesXConstraints =
             new DataRelation("FKTablesXConstraints",
             _ds.Tables[DBObjectType.TABLES.ToString()].PrimaryKey,
-            columns2);
+            constraintKey);
 
         _ds.Relations.Add(FKTablesXConstraints);
 
         // A constraint column is keyed by constraint schema, constraint name and table name,
         // because the same constraint name can occur on different tables.
-        DataColumn[] columns3 = new DataColumn[3];
-        columns3[0] =
+        DataColumn[] constraintColumnKey = new DataColumn[3];
+        constraintColumnKey[0] =
             _ds.Tables[DBObjectType.CONSTRAINT_COLUMNS.ToString()].Columns[
                 "CONSTRAINT_SCHEMA"];
-        columns3[1] =
+        constraintColumnKey[1] =
             _ds.Tables[DBObjectType.CONSTRAINT_COLUMNS.ToString()].Columns[
                 "CONSTRAINT_NAME"];
-        columns3[2] =
+        constraintColumnKey[2] =
             _ds.Tables[DBObjectType.CONSTRAINT_COLUMNS.ToString()].Columns[
                 "TABLE_NAME"];
 
@@ -292,7 +292,7 @@ namespace MideNor
           DataRelation FKConstraintsXConstraintColumns =
               new DataRelation("FKConstraintsXConstraintColumns",
               _ds.Tables[DBObjectType.CONSTRAINTS.ToString()].PrimaryKey,
-              columns3);
+              constraintColumnKey);
 
           _ds.Relations.Add(FKConstraintsXConstraintColumns);
         }
@@ -302,10 +302,10 @@ namespace MideNor
       // Index relations exist only when indexes are compared, which matches where CreateCollection
       // uses them.
       if (_compareIndexes) {
-        DataColumn[] columns4 = new DataColumn[2];
-        columns4[0] =
+        DataColumn[] indexKey = new DataColumn[2];
+        indexKey[0] =
             _ds.Tables[DBObjectType.INDEXES.ToString()].Columns["TABLE_SCHEMA"];
-        columns4[1] =
+        indexKey[1] =
             _ds.Tables[DBObjectType.INDEXES.ToString()].Columns["TABLE_NAME"];
         DataRelation FKTablesXIndexes = null;
         // Failure to add the index relations is swallowed, as it is for the constraint relation.
@@ -313,7 +313,7 @@ namespace MideNor
           FKTablesXIndexes =
               new DataRelation("FKTablesXIndexes",
               _ds.Tables[DBObjectType.TABLES.ToString()].PrimaryKey,
-              columns4);
+              indexKey);
 
           _ds.Relations.Add(FKTablesXIndexes);
         }
@@ -322,20 +322,20 @@ namespace MideNor
 
         // An index column is keyed by table schema, table name and index name, mirroring the Index
         // table's primary key.
-        DataColumn[] columns5 = new DataColumn[3];
-        columns5[0] =
+        DataColumn[] indexColumnKey = new DataColumn[3];
+        indexColumnKey[0] =
             _ds.Tables[DBObjectType.INDEX_COLUMNS.ToString()].Columns["TABLE_SCHEMA"];
-        columns5[1] =
+        indexColumnKey[1] =
             _ds.Tables[DBObjectType.INDEX_COLUMNS.ToString()].Columns[
                 "TABLE_NAME"];
-        columns5[2] =
+        indexColumnKey[2] =
             _ds.Tables[DBObjectType.INDEX_COLUMNS.ToString()].Columns["INDEX_NAME"];
 
         try {
           DataRelation FKIndexesXIndexColumns =
               new DataRelation("FKIndexesXIndexColumns",
               _ds.Tables[DBObjectType.INDEXES.ToString()].PrimaryKey,
-              columns5);
+              indexColumnKey);
 
           _ds.Relations.Add(FKIndexesXIndexColumns);
         }
@@ -349,15 +349,15 @@ namespace MideNor
         // and routine objects get no parameters.
         if (_ds.Tables[DBObjectType.PARAMETERS.ToString()] != null)
         {
-            DataColumn[] columns3 = new DataColumn[2];
-            columns3[0] =
+            DataColumn[] parameterKey = new DataColumn[2];
+            parameterKey[0] =
                 _ds.Tables[DBObjectType.PARAMETERS.ToString()].Columns["SPECIFIC_SCHEMA"];
-            columns3[1] =
+            parameterKey[1] =
                 _ds.Tables[DBObjectType.PARAMETERS.ToString()].Columns["SPECIFIC_NAME"];
             DataRelation FKRoutinesXParameters =
                 new DataRelation("FKRoutinesXParameters",
                 _ds.Tables[DBObjectType.ROUTINES.ToString()].PrimaryKey,
-                columns3);
+                parameterKey);
 
             _ds.Relations.Add(FKRoutinesXParameters);
         }
@@ -640,7 +640,7 @@ namespace MideNor
                 ComparedEnum compared =
                     this.ConvertToComparedEnum(
                         drConstraintColumn["COMPARED"].ToString());
-                ConstraintColumn cnstColumm =
+                ConstraintColumn cnstColumn =
                     new ConstraintColumn(
                         drConstraintColumn["COLUMN_NAME"].ToString(), compared);
 
@@ -685,17 +685,17 @@ namespace MideNor
                 }
 
                 if (drConstraintColumn["CHECK_CLAUSE"] != System.DBNull.Value) {
-                  cnstColumm.CheckClause =
+                  cnstColumn.CheckClause =
                       drConstraintColumn["CHECK_CLAUSE"].ToString();
                 }
                 if (drConstraintColumn["ORDINAL_POSITION"]
                     != System.DBNull.Value) {
-                  cnstColumm.OrdinalPosition =
+                  cnstColumn.OrdinalPosition =
                       Convert.ToInt32(
                           drConstraintColumn["ORDINAL_POSITION"]);
                 }
                 if (drConstraintColumn["COLUMN_TYPE"] != System.DBNull.Value) {
-                  cnstColumm.ColumnType =
+                  cnstColumn.ColumnType =
                       drConstraintColumn["COLUMN_TYPE"].ToString();
                 }
 
@@ -728,7 +728,7 @@ namespace MideNor
                   cnst.ReferencedColumns.Add(cnstReferencedColumm);
                 }
 
-                cnst.Columns.Add(cnstColumm);
+                cnst.Columns.Add(cnstColumn);
               }
 
               #endregion
@@ -2050,7 +2050,7 @@ namespace MideNor
     /// present here but not there. It then appends this schema's own creates and changes through
     /// the one-sided overload.
     /// </summary>
-    protected void GetSQLDiffScript(DatabaseSchema dbCompared2) 
+    protected void GetSQLDiffScript(DatabaseSchema dbCompareTo) 
     {
       string tmpSql = string.Empty;
       StringBuilder sbFK = new StringBuilder();
@@ -2066,7 +2066,7 @@ namespace MideNor
 
       // The mode is recomputed from the server pair, so this method does not depend on a mode set
       // by an earlier call.
-      _mode = GetComparedMode(this.ServerType, dbCompared2.ServerType);
+      _mode = GetComparedMode(this.ServerType, dbCompareTo.ServerType);
 
       bool containsTable = false;
       bool containsView = false;
@@ -2077,7 +2077,7 @@ namespace MideNor
       
       if (_mode == ScriptMode.MSSQL2MSSQL)
       {
-        foreach (Schema schm in dbCompared2.Schemes) 
+        foreach (Schema schm in dbCompareTo.Schemes) 
         {
           if (schm.Compared == ComparedEnum.New) 
           {
@@ -2094,7 +2094,7 @@ namespace MideNor
         }
       }
 
-      foreach (Table tbl in dbCompared2.Tables) 
+      foreach (Table tbl in dbCompareTo.Tables) 
       {
         #region tables
         // A table missing on the other side is scripted as a whole drop. A changed table gets
@@ -2158,7 +2158,7 @@ namespace MideNor
         _sql.Append("\\par");
       }
 
-      foreach (View vw in dbCompared2.Views) 
+      foreach (View vw in dbCompareTo.Views) 
       {
         if (vw.Compared == ComparedEnum.New) 
         {
@@ -2177,7 +2177,7 @@ namespace MideNor
         _sql.Append("\\par");
       }
 
-      foreach (StoredProcedure sp in dbCompared2.StoredProcedures) 
+      foreach (StoredProcedure sp in dbCompareTo.StoredProcedures) 
       {
         if (sp.Compared == ComparedEnum.New) 
         {
@@ -2196,7 +2196,7 @@ namespace MideNor
         _sql.Append("\\par");
       }
 
-      foreach (Function fn in dbCompared2.Functions) 
+      foreach (Function fn in dbCompareTo.Functions) 
       {
         if (fn.Compared == ComparedEnum.New) 
         {
@@ -2215,7 +2215,7 @@ namespace MideNor
         _sql.Append("\\par");
       }
 
-      foreach (Trigger tgg in dbCompared2.Triggers) 
+      foreach (Trigger tgg in dbCompareTo.Triggers) 
       {
         if (tgg.Compared == ComparedEnum.New) 
         {

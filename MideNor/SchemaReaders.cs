@@ -304,7 +304,6 @@ namespace MideNor
             IDbDataAdapter da = GetDataAdapter();
             string tableName = _tableName.ToString();
 
-            int count = _ds.Tables.Count;
             Execute(da);
 
             DataColumn[] key = new DataColumn[_PKLength];
@@ -346,7 +345,6 @@ namespace MideNor
             IDbDataAdapter da = GetDataAdapter();
             string tableName = _tableName.ToString();
 
-            int count = _ds.Tables.Count;
             Execute(da);
 
             DataColumn[] key = new DataColumn[_PKLength];
@@ -490,7 +488,7 @@ namespace MideNor
     /// <summary>
     /// Counters start at zero by default and are plain ints with no overflow check.
     /// </summary>
-    public struct SummaryStatistcs
+    public struct SummaryStatistics
     {
         public int TablesAdded;
         public int TablesModified;
