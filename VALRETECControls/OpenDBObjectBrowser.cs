@@ -30,14 +30,10 @@ namespace VALRETECControls
 		{
 			get
 			{
-				ArrayList returnValue = new ArrayList();
 				using (dlgDBObjectSelection dlg = new dlgDBObjectSelection(_objectType))
 				{
 					if (dlg.ShowDialog()== DialogResult.OK)
-					{
-						returnValue = dlg.SelectedObjects;
-						return returnValue;
-					}
+						return dlg.SelectedObjects;
 				}
 				return null;
 			}

@@ -94,7 +94,7 @@ namespace Clearly
                 }
 
             //Show the changes in the control
-            btn.Image = (Image)b;
+            btn.Image = b;
         }
     }
 }

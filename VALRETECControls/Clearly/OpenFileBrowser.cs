@@ -14,7 +14,7 @@ using Common;
 namespace Clearly
 {
     /// <summary>
-    /// Value and ObjectType do nothing here; the file dialog is reached through Value1.
+    /// Value and ObjectType do nothing here; the file dialog is reached through FileName.
     /// </summary>
     public class OpenFileBrowser : IBrowser 
     {
@@ -46,21 +46,21 @@ namespace Clearly
         /// Each read shows an open-file dialog and returns the chosen full path, or String.Empty if
         /// the dialog is cancelled. Assigned values are discarded.
         /// </summary>
-        public string Value1
+        public string FileName
         {
             get
             {
                 OpenFileDialog ofd = new OpenFileDialog();
-                string defaultDirectory = String.Empty;
+                string fileName = String.Empty;
                 ofd.Filter = "All files (*.*)|*.*";
                 ofd.FilterIndex = 2;
                 // Puts the process's current directory back after the dialog closes.
                 ofd.RestoreDirectory = true;
                 if (ofd.ShowDialog() == DialogResult.OK)
                 {
-                    defaultDirectory = ofd.FileName;
+                    fileName = ofd.FileName;
                 }
-                return defaultDirectory;
+                return fileName;
             }
             set
             {

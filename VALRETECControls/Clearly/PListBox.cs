@@ -105,11 +105,8 @@ namespace Clearly
 
             if (e.Index > -1)
             {
-                Object item = Items[e.Index];
-                String s = item.ToString();
                 // Keeps the button as tall as the row, which is 20 pixels from OnMeasureItem.
                 this.btnBrowse.Height = e.Bounds.Height;
-                bool isSelected = ((int)e.State & (int)DrawItemState.Selected) == (int)DrawItemState.Selected;
             }
             base.OnDrawItem(e);
         }
@@ -139,9 +136,6 @@ namespace Clearly
             // Setting SelectedIndex raises OnSelectedIndexChanged, which moves the button to this
             // row.
             this.SelectedIndex = index;
-            Object item = Items[index];
-            String s = item.ToString();
-            Rectangle rect = this.GetItemRectangle(index);
         }
 
         public void HighlightNext()
@@ -205,7 +199,6 @@ namespace Clearly
             if (index > 0)
             {
                 Object selected = this.SelectedItem;
-                index = this.SelectedIndex;
                 bool isChecked = GetItemChecked(index);
                 Items.RemoveAt(index);
                 Items.Insert(index - 1, selected);

@@ -96,8 +96,8 @@ namespace DBTyp2.Controls
 			// The whole path as FullPath writes it, with the tree's own separator.
 			sNodePath = string.Join(this.PathSeparator, Nodes);
 			
-			// Get lenght of node paths
-			int iLenght = Nodes.Length;
+			// Get length of node paths
+			int iLength = Nodes.Length;
 
 			int iIndex = 0;
 			string _sNodePath = null;
@@ -107,7 +107,7 @@ namespace DBTyp2.Controls
 
 			tnCollection = this.Nodes;
 
-			while(iIndex < iLenght)
+			while(iIndex < iLength)
 			{
 				if (iIndex > 0)
 				{
@@ -218,8 +218,7 @@ namespace DBTyp2.Controls
 					{
 						if (childNode.FullPath == _sNodePath)
 						{
-							string strScript = childNode.Tag as string;
-							return strScript;
+							return childNode.Tag as string;
 						}
 					}
 				}
