@@ -43,16 +43,16 @@ namespace ZenlaZa
             // constraint toggles, falls inside it.
             if (CommonSettings.Default.DataTransaction)
             {
-                var strBTS = this.BeginTransaction();
-                e(this, new RowScriptedEventArgs(strBTS));
+                var strBeginTransaction = this.BeginTransaction();
+                e(this, new RowScriptedEventArgs(strBeginTransaction));
             }
 
             // Foreign key checks are switched off before any row is scripted, so deletes and
             // inserts can be emitted table by table without ordering them by dependency.
             if (CommonSettings.Default.DataDisableForeignKeys)
             {
-                string strDTC = DisableTableConstraints(tbs);
-                e(this, new RowScriptedEventArgs(strDTC));
+                string strDisableConstraints = DisableTableConstraints(tbs);
+                e(this, new RowScriptedEventArgs(strDisableConstraints));
             }
 
             DataTable t;
@@ -90,14 +90,14 @@ namespace ZenlaZa
             // the commit covers them too.
             if (CommonSettings.Default.DataDisableForeignKeys)
             {
-                string strETC = EnableTableConstraints(tbs);
-                e(this, new RowScriptedEventArgs(strETC));
+                string strEnableConstraints = EnableTableConstraints(tbs);
+                e(this, new RowScriptedEventArgs(strEnableConstraints));
             }
 
             if (CommonSettings.Default.DataTransaction)
             {
-                var strCMT = CommitTransaction();
-                e(this, new RowScriptedEventArgs(strCMT));
+                var strCommitTransaction = CommitTransaction();
+                e(this, new RowScriptedEventArgs(strCommitTransaction));
             }
 
         } //end of method ScriptData

@@ -18,7 +18,7 @@ namespace ZenlaZa
 
         public List<DataCompareQuery> GenerateQueries(List<DataCompareTable> listTables)
         {
-            List<DataCompareQuery> qries = new List<DataCompareQuery>();
+            List<DataCompareQuery> queries = new List<DataCompareQuery>();
             foreach (var t in listTables)
             {
                 string qry = "SELECT";
@@ -37,10 +37,10 @@ namespace ZenlaZa
                 // The query is keyed by table name only, unlike the Oracle generator which also
                 // passes the schema.
                 DataCompareQuery dc = new DataCompareQuery(t.Name, qry);
-                qries.Add(dc);
+                queries.Add(dc);
             }
 
-            return qries;
+            return queries;
         }
 
         #endregion [ Public Methods ]

@@ -19,7 +19,7 @@ namespace ZenlaZa
 
         public List<DataCompareQuery> GenerateQueries(List<DataCompareTable> listTables)
         {
-            List<DataCompareQuery> qries = new List<DataCompareQuery>();
+            List<DataCompareQuery> queries = new List<DataCompareQuery>();
             foreach (var t in listTables)
             {
                 string qry = "SELECT";
@@ -36,10 +36,10 @@ namespace ZenlaZa
 
                 // The schema is passed along with the name, unlike the MySQL generator.
                 DataCompareQuery dc = new DataCompareQuery(t.Schema, t.Name, qry);
-                qries.Add(dc);
+                queries.Add(dc);
             }
 
-            return qries;
+            return queries;
         }
 
         #endregion [ Public Methods ]

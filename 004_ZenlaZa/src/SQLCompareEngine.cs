@@ -33,18 +33,18 @@ namespace ZenlaZa
         {
             DataSet dsRes = new DataSet();
 
-            foreach (DataCompareTable dct1 in _dictMappings.Keys)
+            foreach (DataCompareTable dctTarget in _dictMappings.Keys)
             {
-                DataCompareTable dct2 = _dictMappings[dct1];
+                DataCompareTable dctSource = _dictMappings[dctTarget];
 
-                DataTable dtSource = dsSource.Tables["[" + dct2.Schema + "].[" + dct2.Name + "]"];
-                DataTable dtTarget = dsTarget.Tables["[" + dct1.Schema + "].[" + dct1.Name + "]"];
+                DataTable dtSource = dsSource.Tables["[" + dctSource.Schema + "].[" + dctSource.Name + "]"];
+                DataTable dtTarget = dsTarget.Tables["[" + dctTarget.Schema + "].[" + dctTarget.Name + "]"];
 
-                SetPrimaryKey(dtSource, dct2);
-                SetPrimaryKey(dtTarget, dct1);
+                SetPrimaryKey(dtSource, dctSource);
+                SetPrimaryKey(dtTarget, dctTarget);
 
                 DataCompareStatisticResult dtsr = CompareTables(dtSource, dtTarget, ref dsRes);
-                dct2.ComparedResult = dct1.ComparedResult = dtsr;
+                dctSource.ComparedResult = dctTarget.ComparedResult = dtsr;
             }
 
             return dsRes;
