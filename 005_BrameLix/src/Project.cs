@@ -78,8 +78,8 @@ namespace BrameLix
             // the caller does not receive the original cause.
             try
             {
-                XmlSerialization detrser = new XmlSerialization(typeof(Project));
-                detrser.SerializeObject(this, path);
+                XmlSerialization serializer = new XmlSerialization(typeof(Project));
+                serializer.SerializeObject(this, path);
             }
             catch (Exception)
             {
