@@ -182,23 +182,23 @@ namespace LorbeNia.DBTyp.Forms
                         {
                             if (index.Compared != Common.ComparedEnum.NotCompared) // Don't add non comparable objects
                             {
-                                TreeNode blah = new TreeNode(index.DisplayDescription);
-                                blah.Checked = index.Compare;
+                                TreeNode indexItem = new TreeNode(index.DisplayDescription);
+                                indexItem.Checked = index.Compare;
 
                                 foreach (IndexKey ik in index.IndexKeys)
                                 {
                                     index_keynode = new TreeNode(ik.Name);
                                     // Index key nodes copy the index's check state, as constraint
                                     // columns do.
-                                    index_keynode.Checked = blah.Checked;
+                                    index_keynode.Checked = indexItem.Checked;
                                     if (bCompared)
                                         FormatTreeNode(index_keynode, ik);
-                                    blah.Nodes.Add(index_keynode);
+                                    indexItem.Nodes.Add(index_keynode);
                                 }
-                                blah.Tag = index;
+                                indexItem.Tag = index;
                                 if (bCompared)
-                                    FormatTreeNode(blah, index);
-                                indexnode.Nodes.Add(blah);
+                                    FormatTreeNode(indexItem, index);
+                                indexnode.Nodes.Add(indexItem);
                             }
                         }
                         tablenode.Nodes.Add(indexnode);
