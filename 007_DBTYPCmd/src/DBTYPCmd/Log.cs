@@ -30,8 +30,8 @@ namespace DBTYPCmd
 
             // The folder is resolved from the assembly location, not the working directory, so
             // logs land beside the executable wherever the tool is started from.
-            Assembly ass = Assembly.GetExecutingAssembly();
-            string exePath = Path.GetDirectoryName(ass.Location);
+            Assembly assembly = Assembly.GetExecutingAssembly();
+            string exePath = Path.GetDirectoryName(assembly.Location);
             string logFolder = Path.Combine(exePath, _logSubfolder);
 
             if (!Directory.Exists(logFolder))

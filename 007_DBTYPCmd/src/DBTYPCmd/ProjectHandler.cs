@@ -221,8 +221,8 @@ namespace DBTYPCmd
             // "C:\p\x_schema.sql"; an existing file is overwritten with the scripts of every
             // definition so far.
             string schemaFileName = Path.GetDirectoryName(_projectPath);
-            string _filename = Path.GetFileNameWithoutExtension(_projectPath) + "_schema.sql";
-            schemaFileName = Path.Combine(schemaFileName,_filename);
+            string fileName = Path.GetFileNameWithoutExtension(_projectPath) + "_schema.sql";
+            schemaFileName = Path.Combine(schemaFileName,fileName);
             string content = string.Empty;
             try
             {
@@ -256,7 +256,7 @@ namespace DBTYPCmd
             ISQLExecute sqlExecute = null;
             try
             {
-                sqlExecute = (ISQLExecute)SQLExecuteFactory.GetSQLExecuteEngine(dbTarget.ConnectionInfo, dbSource.SyncCmd.ToArray());
+                sqlExecute = SQLExecuteFactory.GetSQLExecuteEngine(dbTarget.ConnectionInfo, dbSource.SyncCmd.ToArray());
                 sqlExecute.Execute();
             }
             catch (Exception ex)
@@ -377,8 +377,6 @@ namespace DBTYPCmd
             }
 
 
-            List<string> logs = new List<string>();
-
             // dictMappings pairs each target table with its source table, so the comparer can
             // match result tables.
             SQLCompareEngine comparator = new SQLCompareEngine(dictMappings);
@@ -388,7 +386,7 @@ namespace DBTYPCmd
             InitializeScripting(dbTarget.ConnectionInfo.serverType, dsRes, listDestTables);
 
 
-            #region synhronize
+            #region synchronize
 
             SyncData(dbTarget.ConnectionInfo);
 
@@ -428,10 +426,10 @@ namespace DBTYPCmd
         {
             // Data scripts go beside the project file as "<project>_data.sql"; with no scripts the
             // file is still created, empty.
-            string _filename = Path.GetDirectoryName(_projectPath);
+            string folder = Path.GetDirectoryName(_projectPath);
             string dataFileName = Path.GetFileNameWithoutExtension(_projectPath) + "_data.sql";
             
-            dataFileName = Path.Combine(_filename, dataFileName);
+            dataFileName = Path.Combine(folder, dataFileName);
             string content = string.Empty;
             try
             {
@@ -591,7 +589,7 @@ namespace DBTYPCmd
                             if (dictErrorMappings == null)
                                 dictErrorMappings = new Dictionary<DataCompareTable, List<DataCompareTable>>();
 
-                            DataCompareTable dctSrc = (DataCompareTable)dictMappings[dctDestTable];
+                            DataCompareTable dctSrc = dictMappings[dctDestTable];
                             dictMappings.Remove(dctDestTable);
 
                             // t is a new object, so reference equality never finds it in the list;
