@@ -12,7 +12,7 @@ namespace Common
 		#region Variables
 
 		private string _connectionString = null;
-		private Assembly _al = null;
+		private Assembly _assembly = null;
 		private Type _type = null;
 		private object _instance = null;
 
@@ -26,8 +26,8 @@ namespace Common
 
 			// LoadWithPartialName returns null when the assembly is absent, so the next line then
 			// throws NullReferenceException.
-			_al = Assembly.LoadWithPartialName("Oracle.DataAccess");
-			_type = _al.GetType("Oracle.DataAccessClient.OracleConnection");
+			_assembly = Assembly.LoadWithPartialName("Oracle.DataAccess");
+			_type = _assembly.GetType("Oracle.DataAccessClient.OracleConnection");
 			// The instance is created with the connection string, so Open connects to it.
 			_instance = Activator.CreateInstance(_type, _connectionString);
 		}

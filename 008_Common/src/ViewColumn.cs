@@ -5,7 +5,7 @@ namespace Common
     /// <summary>
     /// A column exposed by a view, holding the catalog, schema and table it comes from.
     /// </summary>
-    public class ViewColumn : SQLObject, IVIewColumn
+    public class ViewColumn : SQLObject, IViewColumn
     {
         string _tableCatalog;
         string _tableSchema;

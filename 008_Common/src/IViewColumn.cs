@@ -3,7 +3,7 @@ namespace Common
 	/// <summary>
 	/// Identifies the table behind a view column by catalog, schema and name.
 	/// </summary>
-	public interface IVIewColumn
+	public interface IViewColumn
 	{
 		string TableCatalog
 		{
