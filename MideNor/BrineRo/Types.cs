@@ -14,7 +14,7 @@ namespace BrineRo
     };
 
     /// <summary>
-    /// Only SQLServer has a code path in this file.
+    /// Only SQLServer has a code path in the readers (SchemaReaders.cs).
     /// </summary>
     public enum DBServerType
     {
